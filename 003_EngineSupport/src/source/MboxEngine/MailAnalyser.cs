@@ -3515,6 +3515,7 @@ namespace TORTEZA.MboxEngine
 			ThreadParams objThreadParam= new ThreadParams();
 			objThreadParam.m_doneEvent = new System.Threading.ManualResetEvent(false);
 			objGetMailListParams.m_objThreadParam = objThreadParam;
+			objGetMailListParams.m_objMailIds = new MailID[p_objMailIds.Length];
 			p_objMailIds.CopyTo( objGetMailListParams.m_objMailIds , 0 );
 			System.Threading.Thread objThread = new System.Threading.Thread( new System.Threading.ParameterizedThreadStart( ThreadProcGetMailList ) );
 			objThread.Start( objGetMailListParams );
@@ -3576,6 +3577,7 @@ namespace TORTEZA.MboxEngine
 			ThreadParams objThreadParam = new ThreadParams();
 			objThreadParam.m_doneEvent = new System.Threading.ManualResetEvent(false);
 			objGetAttachmentsFromIdsParams.m_objThreadParam = objThreadParam;
+			objGetAttachmentsFromIdsParams.m_objAttachmentIds = new AttachmentID[p_objAttachmentIds.Length];
 			p_objAttachmentIds.CopyTo( objGetAttachmentsFromIdsParams.m_objAttachmentIds , 0 );
 			System.Threading.Thread objThread = new System.Threading.Thread( new System.Threading.ParameterizedThreadStart( ThreadProcGetAttachmentsFromAttachmentIds ) ) ;
 			objThread.Start( objGetAttachmentsFromIdsParams );
