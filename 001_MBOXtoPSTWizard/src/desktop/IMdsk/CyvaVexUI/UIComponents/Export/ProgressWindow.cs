@@ -17,6 +17,7 @@ using TORTEZA.MailExaminerCommon;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.WriterManager;
 using TORTEZA.Writer;
+using CreateParams = TORTEZA.Writer.CreateParams;
 using TORTEZA.ReaderManager;
 using TORTEZA.Reader;
 using TORTEZA.Reader.Reader2;
@@ -110,7 +111,7 @@ namespace RalteVik
                 if (m_isMergePST == true)   //FOR MERGEPST OR MERGEEXPORT
                 {
                     DestinationFolderPath = Path.GetDirectoryName(p_DestinationPath);     //FOLDER WHERE PST IS TO BE STORED
-                    DestinationFileName = p_DestinationPath.Substring(p_DestinationPath.LastIndexOf('\\') + 1);
+                    DestinationFileName = p_DestinationPath.Substring(p_DestinationPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 }
                 else
                 {
@@ -255,7 +256,7 @@ namespace RalteVik
                         if (Writer == Writers.UNKNOWN || Writer == Writers.PST)
                         {
                             TORTEZA.WriterManager.WriterManager objWriterManager = new TORTEZA.WriterManager.WriterManager();
-                            DestinationFileName = file.Substring(file.LastIndexOf('\\') + 1);
+                            DestinationFileName = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                             objWriterParam = CreateWriterParameters(Writer, DestinationFileName);
                             writerParams[0] = objWriterParam;
                             m_IWriterObj = (IWriter)objWriterManager.GetWriter(writerDllName, writer_class_name, writerParams);
@@ -1413,8 +1414,8 @@ namespace RalteVik
                     {
                         Current_status_grid_1.Enabled = false;
 
-                        if (!String.IsNullOrEmpty(p_filename) && p_filename.Contains("\\"))
-                            filename = p_filename.Substring(p_filename.LastIndexOf('\\') + 1);
+                        if (!String.IsNullOrEmpty(p_filename) && p_filename.Contains(Path.DirectorySeparatorChar.ToString()))
+                            filename = p_filename.Substring(p_filename.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
                         FileInfo objFileInfo = new FileInfo(p_filename);
                         double dblSize = 0.00D;
