@@ -92,6 +92,32 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSelectFilesDropDownOffersTheFolderDialogAndFoldsAway()
+        {
+            PictureBox objPanel = Ui.Find<PictureBox>(m_objMainUI, "Select_Files_Dropdown_box_Clicked_panel");
+            Ui.Click(Ui.Find<PictureBox>(m_objMainUI, "Select_Files_Dropdown_box"));
+            Assert.True(objPanel.Visible);
+            bool bAsked = false;
+            Ui.When<Form>(f =>
+            {
+                Button objCancel = Ui.All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Cancel");
+                if (objCancel == null)
+                {
+                    return false;
+                }
+                bAsked = true;
+                objCancel.PerformClick();
+                return true;
+            });
+
+            Ui.Click(Ui.Find<PictureBox>(m_objMainUI, "Select_Files_Dropdown_box_Clicked_panel_folder"));
+
+            Assert.True(bAsked);
+            Assert.False(objPanel.Visible);
+            Assert.Empty(Files());
+        }
+
+        [Fact]
         public void AFolderDroppedOnTheDropBoxAddsItsMboxFilesRecursively()
         {
             string strSub = Directory.CreateDirectory(Path.Combine(m_strFolder, "sub")).FullName;
