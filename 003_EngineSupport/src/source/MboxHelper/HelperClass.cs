@@ -1,6 +1,7 @@
 #region IMPORT
 using System;
 using System.IO;
+using TORTEZA.MemoryMappedFiles;
 using TORTEZA.SysMessagingItems;
 #endregion
 
@@ -15,7 +16,7 @@ namespace TORTEZA.MboxHelper
 		public log4net.ILog m_objLogFile = log4net.LogManager.GetLogger(typeof(HelperClass));
 		public string m_strSourceFilePath;
 		public string m_strDestinationPath;
-		private FileStream m_objFileStream;
+		private CFile m_objFile;
 		#endregion
 
 		#region Methods
@@ -71,9 +72,9 @@ namespace TORTEZA.MboxHelper
 		public bool OpenFile( ref string p_strSourceFilePath )
 		{
 			CloseFile();
-			m_objFileStream = new FileStream( p_strSourceFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite );
 			m_strSourceFilePath = p_strSourceFilePath;
-			return true;
+			m_objFile = new CFile( p_strSourceFilePath );
+			return m_objFile.OpenFile();
 		}
 
 		/// <summary>
@@ -81,24 +82,19 @@ namespace TORTEZA.MboxHelper
 		/// </summary>
 		public bool ReadData( ref byte[] p_bytData, ref long p_lOffset, ref int p_iSize )
 		{
-			if ( m_objFileStream == null )
+			if ( m_objFile == null )
 			{
 				OpenFile( ref m_strSourceFilePath );
 			}
-			m_objFileStream.Position = p_lOffset;
-			byte[] bytData = new byte[p_iSize];
-			int iRead = m_objFileStream.Read( bytData, 0, p_iSize );
-			Array.Resize( ref bytData, iRead );
-			p_bytData = bytData;
-			return iRead > 0;
+			return m_objFile.ReadData( out p_bytData, (ulong)p_lOffset, (uint)p_iSize );
 		}
 
 		public bool CloseFile()
 		{
-			if ( m_objFileStream != null )
+			if ( m_objFile != null )
 			{
-				m_objFileStream.Dispose();
-				m_objFileStream = null;
+				m_objFile.Dispose();
+				m_objFile = null;
 			}
 			return true;
 		}
