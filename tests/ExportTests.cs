@@ -117,9 +117,8 @@ namespace Tests
             {
                 string strFirst = TestData.WriteMbox(m_strFolder, "a.mbox", 2);
                 string strSecond = TestData.WriteMbox(m_strFolder, "b.mbox", 2);
-                Ui.When<Update_prompt>(f => { Ui.Find<Button>(f, "btnOK").PerformClick(); return true; });
-                Point objDrop = objMainUI.PointToScreen(new Point(400, 300));
-                Ui.Call(objMainUI, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { strFirst, strSecond }), 0, objDrop.X, objDrop.Y, DragDropEffects.All, DragDropEffects.Move));
+                Ui.CloseFileList();
+                Ui.Drop(objMainUI, new Point(400, 300), strFirst, strSecond);
 
                 Ui.When<DestinationForm>(f =>
                 {
@@ -270,18 +269,7 @@ namespace Tests
             });
             Assert.True(Ui.Until(() => !objWorker.IsAlive));
             string strReport = Path.Combine(m_strDestination, "report.csv");
-            Ui.When<Form>(f =>
-            {
-                ComboBox objName = Ui.All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                Button objSave = Ui.All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
-                if (objName == null || objSave == null)
-                {
-                    return false;
-                }
-                objName.Text = strReport;
-                objSave.PerformClick();
-                return true;
-            });
+            Ui.FileDialog("Save", strReport);
             Func<string> objMessage = Ui.Answer<Prompt_Messages>("btnOK");
 
             Ui.Click(objExport.savereportbtn);

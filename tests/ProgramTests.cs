@@ -34,26 +34,6 @@ namespace Tests
             return Ui.Find<Label>(m_objMainUI, "count_status_label").Text;
         }
 
-        private static void CloseFileList()
-        {
-            Ui.When<Update_prompt>(f =>
-            {
-                Button objOK = Ui.Find<Button>(f, "btnOK");
-                if (objOK.Visible)
-                {
-                    objOK.PerformClick();
-                }
-                return objOK.Visible;
-            });
-        }
-
-        private void Drop(Point p_objPoint, params string[] p_strPaths)
-        {
-            Point objScreen = m_objMainUI.PointToScreen(p_objPoint);
-            DragEventArgs objArgs = new DragEventArgs(new DataObject(DataFormats.FileDrop, p_strPaths), 0, objScreen.X, objScreen.Y, DragDropEffects.All, DragDropEffects.Move);
-            Ui.Call(m_objMainUI, "OnDragDrop", objArgs);
-        }
-
         [Fact]
         public void StartShowsTheDemoTitleAndBuy()
         {
@@ -71,19 +51,8 @@ namespace Tests
             string strSecond = TestData.WriteMbox(m_strFolder, "b.mbx", 1);
             string strText = Path.Combine(m_strFolder, "notes.txt");
             File.WriteAllText(strText, "text");
-            Ui.When<Form>(f =>
-            {
-                ComboBox objName = Ui.All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                Button objOpen = Ui.All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
-                if (objName == null || objOpen == null)
-                {
-                    return false;
-                }
-                objName.Text = string.Join(" ", new[] { strFirst, strSecond, strText }.Select(s => "\"" + s + "\""));
-                objOpen.PerformClick();
-                return true;
-            });
-            CloseFileList();
+            Ui.FileDialog("Open", string.Join(" ", new[] { strFirst, strSecond, strText }.Select(s => "\"" + s + "\"")));
+            Ui.CloseFileList();
 
             Ui.MenuItem(m_objMainUI, "openFilesToolStripMenuItem").PerformClick();
 
@@ -124,9 +93,9 @@ namespace Tests
             string strFirst = TestData.WriteMbox(m_strFolder, "a.mbox", 1);
             string strNested = TestData.WriteMbox(strSub, "c.mbs", 1);
             File.WriteAllText(Path.Combine(strSub, "notes.txt"), "text");
-            CloseFileList();
+            Ui.CloseFileList();
 
-            Drop(new Point(400, 300), m_strFolder);
+            Ui.Drop(m_objMainUI, new Point(400, 300), m_strFolder);
 
             Assert.Equal(new[] { strFirst, strNested }, Files());
             Assert.Equal("Total File(s) : 2", Count());
@@ -136,13 +105,13 @@ namespace Tests
         public void FilesDroppedOnTheDropBoxAreAddedOnceAndDropsElsewhereIgnored()
         {
             string strFirst = TestData.WriteMbox(m_strFolder, "a.mbox", 1);
-            Drop(new Point(400, 100), strFirst);
+            Ui.Drop(m_objMainUI, new Point(400, 100), strFirst);
             Assert.Empty(Files());
 
-            CloseFileList();
-            Drop(new Point(400, 300), strFirst);
-            CloseFileList();
-            Drop(new Point(400, 300), strFirst);
+            Ui.CloseFileList();
+            Ui.Drop(m_objMainUI, new Point(400, 300), strFirst);
+            Ui.CloseFileList();
+            Ui.Drop(m_objMainUI, new Point(400, 300), strFirst);
 
             Assert.Equal(new[] { strFirst }, Files());
             Assert.Equal("Total File(s) : 1", Count());

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using RalteVik;
+using RalteVik.FormComponent;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -72,6 +74,50 @@ namespace Tests
                 return true;
             });
             return () => strMessage;
+        }
+
+        /// <summary>
+        /// Fills the next file dialog's name box and presses its button (Open or Save).
+        /// </summary>
+        internal static void FileDialog(string p_strButton, string p_strName)
+        {
+            When<Form>(f =>
+            {
+                ComboBox objName = All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                Button objButton = All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == p_strButton);
+                if (objName == null || objButton == null)
+                {
+                    return false;
+                }
+                objName.Text = p_strName;
+                objButton.PerformClick();
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Presses OK on the file list once it has finished loading.
+        /// </summary>
+        internal static void CloseFileList()
+        {
+            When<Update_prompt>(f =>
+            {
+                Button objOK = Find<Button>(f, "btnOK");
+                if (objOK.Visible)
+                {
+                    objOK.PerformClick();
+                }
+                return objOK.Visible;
+            });
+        }
+
+        /// <summary>
+        /// Drops the paths on the main window at the point, in its own coordinates.
+        /// </summary>
+        internal static void Drop(Main_UI p_objMainUI, Point p_objPoint, params string[] p_strPaths)
+        {
+            Point objScreen = p_objMainUI.PointToScreen(p_objPoint);
+            Call(p_objMainUI, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, p_strPaths), 0, objScreen.X, objScreen.Y, DragDropEffects.All, DragDropEffects.Move));
         }
 
         internal static T Find<T>(Control p_objParent, string p_strName) where T : Control
