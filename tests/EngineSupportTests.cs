@@ -97,6 +97,21 @@ namespace Tests
         }
 
         [Fact]
+        public void QuickScanRaisesTheFileFolderWithoutHierarchyAndSucceedsOnAFolder()
+        {
+            string strFolder = TestData.NewFolder();
+            string strMbox = TestData.WriteMbox(strFolder, "inbox.mbox", 2);
+            TestData.WriteMbox(Directory.CreateDirectory(Path.Combine(strFolder, "sub")).FullName, "other.mbox", 2);
+
+            Assert.True(NewReader(strMbox, strFolder).Scan(Params(ScanType.QUICK_SCAN)));
+            Assert.Equal("Mails", Assert.Single(m_objFolders).m_strFolderName);
+
+            ScanParams objParams = Params(ScanType.QUICK_SCAN);
+            objParams.m_bMaintainFolderHiearchy = true;
+            Assert.True(NewReader(strFolder, TestData.NewFolder()).Scan(objParams));
+        }
+
+        [Fact]
         public void MailsAndAttachmentsAreFetchedByTheirIds()
         {
             string strFolder = TestData.NewFolder();
@@ -116,10 +131,12 @@ namespace Tests
 
             MailID[] objMailIds = m_objMails.Select(m => m.m_objMailID).ToArray();
             m_objMails.Clear();
-            objReader.eGetAttachment += o => m_objAttachments.Add((Attachment)o);
             Assert.Equal(3u, objReader.GetMailList(objMailIds));
             Assert.Equal(3, m_objMails.Count);
+            Assert.Equal(3u, objReader.GetMailList(new GetParams(), objMailIds));
+            m_objAttachments.Clear();
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { objAttachmentID }));
+            Assert.Single(m_objAttachments);
         }
 
         [Fact]
@@ -139,6 +156,14 @@ namespace Tests
 
             Assert.Equal(m_objMails[0].SentOn, objMail.SentOn);
             Assert.Equal(m_objMails[0].m_objMailID.m_strMailID, objMail.m_objMailID.m_strMailID);
+
+            m_objMails.Clear();
+            TestData.WriteMbox(Directory.CreateDirectory(Path.Combine(strFolder, "sub")).FullName, "other.mbox", 2);
+            MailAnalyser objFolderReader = NewReader(strFolder, strDestination);
+            objFolderReader.Scan(Params(ScanType.DEEP_SCAN));
+            Assert.True(objFolderReader.Serialize(strState));
+            objParams.m_strSourcePath = strFolder;
+            Assert.NotNull(new MailAnalyser(objParams, Key).GetMail(m_objMails[0].m_objMailID));
         }
 
         [Fact]

@@ -159,7 +159,7 @@ namespace TORTEZA.MboxEngine
 			//mail container
 			m_objAllMails = new Hashtable();
 			//mail queue to be written in home folder
-			m_objQMailObjToWrite = new Queue();
+			m_objQMailObjToWrite = Queue.Synchronized( new Queue() );
 			LstFiles = new ArrayList();
 			LstFolders = new ArrayList();
 			this.FoldrPathToIDMap = new Dictionary<string, Folder>();
@@ -247,7 +247,7 @@ namespace TORTEZA.MboxEngine
 			m_objAllMails = new Hashtable();
 
 			//mail queue to be written in home folder
-			m_objQMailObjToWrite = new Queue();
+			m_objQMailObjToWrite = Queue.Synchronized( new Queue() );
 			LstFiles = new ArrayList();
 			LstFolders = new ArrayList();
 			FoldrPathToIDMap = new Dictionary<string, Folder>();
@@ -401,7 +401,7 @@ namespace TORTEZA.MboxEngine
 		private bool IterateFolder(string p_strPath , string p_strParentId )
 		{
 			bool bFolder = false;
-			bool vbresult = false;
+			bool vbresult = true;
 
 			bool bFileAdded = false;
 			FolderInfo objFolder = null;
@@ -2754,14 +2754,8 @@ namespace TORTEZA.MboxEngine
 									
 									if ( objCurThreadParam.m_oGetParams != null )
 									{
-										//deleting the eml file if it is Export mode
 										try
 										{
-											if (objCurThreadParam.m_oGetParams.EnumMode.Equals(Mode.Export) && System.IO.File.Exists(obDotNetMailManipulator.m_objMail.m_strEMLFilePath))
-											{
-												System.IO.File.Delete(obDotNetMailManipulator.m_objMail.m_strEMLFilePath);
-											}
-
 											if(objCurThreadParam.m_oGetParams!=null && objCurThreadParam.m_oGetParams.ObjectFilter != null)
 											{
 												if ( objCurThreadParam.m_oGetParams.ObjectFilter.bIsEmailFilter == true )
@@ -2774,6 +2768,12 @@ namespace TORTEZA.MboxEngine
 														obDotNetMailManipulator.m_objMail = null;
 													}
 												}
+											}
+
+											//deleting the eml file if it is Export mode, once the filter has read it
+											if (objCurThreadParam.m_oGetParams.EnumMode.Equals(Mode.Export) && System.IO.File.Exists(objMailInfo.m_strEmlPath))
+											{
+												System.IO.File.Delete(objMailInfo.m_strEmlPath);
 											}
 										}
 										catch (Exception)
@@ -3117,7 +3117,7 @@ namespace TORTEZA.MboxEngine
 			{
 				this.ScannedFolderList = new Dictionary<string,FolderObject>();
 				this.m_objQOptimizationEvent = new System.Threading.ManualResetEvent(false);
-				if( P_objScanParams.m_bMaintainFolderHiearchy == true )
+				if( P_objScanParams.m_bMaintainFolderHiearchy == true || File.Exists(this.m_strSrcFilePath) == true )
 				{
 					if(RaiseMailBoxFoundEvent() == false)
 					{
@@ -3323,7 +3323,6 @@ namespace TORTEZA.MboxEngine
 		
 		private Mail ProcessMail( MailID p_objMailId , GetParams p_oGetParams )
 		{
-			eGetAttachment = null;
 			m_objHelperClass.m_objLogFile.Info("MailAnalyser -> GetMail()");
 			string strDestFilePath = m_objHelperClass.GetDestinationPath();
 			if ( string.IsNullOrEmpty( p_objMailId.m_strMailID ) )
@@ -3442,7 +3441,6 @@ namespace TORTEZA.MboxEngine
 		/// <returns>attachment object</returns>
 		public Attachment GetAttachment(AttachmentID p_objAttachmentId)
 		{
-			eGetAttachment = null;
 			m_objHelperClass.m_objLogFile.Info("MailAnalyser -> GetAttachment()");
 			//empty checks
 			if (p_objAttachmentId.m_strAttachmentID == null || p_objAttachmentId.m_strAttachmentID == "" )
@@ -3746,6 +3744,8 @@ namespace TORTEZA.MboxEngine
                     objBinaryFormatter.Serialize( serializationStream , LstFiles );
 				if( LstFolders!= null )
                     objBinaryFormatter.Serialize( serializationStream , LstFolders );
+				if( FoldrPathToIDMap != null )
+					objBinaryFormatter.Serialize( serializationStream , FoldrPathToIDMap );
 				return true;
 			}
 			catch (Exception ae)
@@ -3811,6 +3811,7 @@ namespace TORTEZA.MboxEngine
 				m_objFolder = (Folder) objBinaryFormatter.Deserialize( serializationStream );
 				this.LstFiles = (ArrayList) objBinaryFormatter.Deserialize( serializationStream );
 				this.LstFolders = (ArrayList) objBinaryFormatter.Deserialize( serializationStream );
+				this.FoldrPathToIDMap = (Dictionary<string, Folder>) objBinaryFormatter.Deserialize( serializationStream );
 				return true;
 			}
 			catch (Exception ae)
@@ -3885,6 +3886,7 @@ namespace TORTEZA.MboxEngine
 				if ( ( objMail != null ) && ( this.eGetMail != null ) )
 				{
 					this.eGetMail( objMail );
+					iCounter++;
 				}
 			}
 			return iCounter;
