@@ -231,6 +231,9 @@ namespace Tests
             CloseWithoutAsking(objExport);
         }
 
+        /// <summary>
+        /// The export thread, held at the pause, runs on to its end and releases the writer itself, as StartExporting does.
+        /// </summary>
         [Fact]
         public void StopConfirmedEndsTheExport()
         {
@@ -238,7 +241,7 @@ namespace Tests
             ExportProgress objExport = NewExport(new List<string> { strMbox }, m_strDestination, false);
             MakeWriter(objExport, "inbox.mbox");
             objExport.pausebtn.PerformClick();
-            OnWorker(() => ScanBehindTheKey(objExport, strMbox));
+            Thread objWorker = OnWorker(() => { ScanBehindTheKey(objExport, strMbox); Release(); });
             Assert.True(Ui.Until(() => Ui.Get<int>(objExport, "sm_counter") == 1));
             Func<string> objQuestion = Ui.Answer<Confirm_prompt>("btnYes");
 
@@ -248,8 +251,23 @@ namespace Tests
             Assert.Equal("Exporting Stopped...", objExport.Status_Label.Text);
             Assert.True(objExport.okbtn.Visible && objExport.savereportbtn.Visible);
             Assert.False(objExport.pausebtn.Visible || objExport.resumebtn.Visible);
+            Assert.True(Ui.Until(() => !objWorker.IsAlive));
             Assert.Null(Static("m_IWriterObj"));
             Assert.Equal(1, Items(Path.Combine(m_strDestination, "inbox.mbox.pst")));
+            CloseWithoutAsking(objExport);
+        }
+
+        [Fact]
+        public void AnExportThatCannotStartIsNotReportedAsCompleted()
+        {
+            ExportProgress objExport = NewExport(new List<string>(), m_strDestination, false);
+            Func<string> objMessage = Ui.Answer<Prompt_Messages>("btnOK");
+
+            Thread objWorker = OnWorker(() => Ui.Call(objExport, "StartExporting"));
+            Assert.True(Ui.Until(() => !objWorker.IsAlive));
+
+            Assert.Equal("Exporting Failed.", objMessage());
+            Assert.Equal("Exporting Failed.", objExport.Status_Label.Text);
             CloseWithoutAsking(objExport);
         }
 
@@ -291,6 +309,23 @@ namespace Tests
             Assert.False(objExport.IsDisposed);
             CloseWithoutAsking(objExport);
             Assert.True(objExport.IsDisposed);
+        }
+
+        [Fact]
+        public void ClosingDuringAnExportLetsItsThreadEndAndReleaseTheWriter()
+        {
+            string strMbox = TestData.WriteMbox(m_strFolder, "inbox.mbox", 3);
+            ExportProgress objExport = NewExport(new List<string> { strMbox }, m_strDestination, false);
+            MakeWriter(objExport, "inbox.mbox");
+            objExport.pausebtn.PerformClick();
+            Thread objWorker = OnWorker(() => { ScanBehindTheKey(objExport, strMbox); Release(); });
+            Assert.True(Ui.Until(() => Ui.Get<int>(objExport, "sm_counter") == 1));
+
+            CloseWithoutAsking(objExport);
+
+            Assert.True(Ui.Until(() => !objWorker.IsAlive));
+            Assert.Null(Static("m_IWriterObj"));
+            Assert.Equal(1, Items(Path.Combine(m_strDestination, "inbox.mbox.pst")));
         }
     }
 }

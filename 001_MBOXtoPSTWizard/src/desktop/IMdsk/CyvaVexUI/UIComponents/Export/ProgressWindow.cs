@@ -61,6 +61,7 @@ namespace RalteVik
         private int counterf = 0;
         string ExportFileExtension = null;
         private Boolean STOPED_BUTTON_CLICKED = false;
+        private Boolean EXPORT_STOPPED = false;                //SET WHEN A STOP IS CONFIRMED; THE EXPORT THREAD THEN ENDS AND RELEASES THE READER AND WRITER
 
         private System.ComponentModel.IContainer components = null;
         public System.Windows.Forms.Label Status_Label;
@@ -146,6 +147,7 @@ namespace RalteVik
             String End_Time = String.Empty;
             String duration = String.Empty;
             int counter = 0;
+            bool bExported = false;
             STOPED_BUTTON_CLICKED = false;
             #endregion
 
@@ -284,10 +286,15 @@ namespace RalteVik
                             Failed(file, m_UniqueId);
                             m_LogObj.LogError(String.Empty, String.Empty, "SCANNING FAILED");
                         }
-                        else
+                        else if (EXPORT_STOPPED == false)
                         {
                             Completion(file, m_UniqueId);
                         }
+                    }
+
+                    if (EXPORT_STOPPED)
+                    {
+                        return false;
                     }
 
                     float percentage = CalculatePercentage(counter + 1, counter);
@@ -319,6 +326,7 @@ namespace RalteVik
 
                 ReleaseWriterResources();
                 files = null;
+                bExported = true;
             }
             catch (System.Exception lobjException)
             {
@@ -327,7 +335,7 @@ namespace RalteVik
             }
             finally
             {
-                if (this.InvokeRequired)
+                if (this.InvokeRequired && EXPORT_STOPPED == false)
                 {
                     MethodInvoker method = delegate
                     {
@@ -337,14 +345,14 @@ namespace RalteVik
                         savereportbtn.Visible = true;
                         okbtn.Visible = true;
 
-                        this.Status_Label.Text = "Exporting Completed.";
+                        this.Status_Label.Text = bExported ? "Exporting Completed." : "Exporting Failed.";
                         if (message == null)
                         {
                             message = new Prompt_Messages(null);
                         }
                         message.StartPosition = FormStartPosition.CenterScreen;
                         message.BringToFront();
-                        message.ShowPrompt("Exporting Completed Successfully.", this);
+                        message.ShowPrompt(bExported ? "Exporting Completed Successfully." : "Exporting Failed.", this);
                         message = null;
                     };
 
@@ -375,6 +383,21 @@ namespace RalteVik
                 m_IWriterObj.Release();
                 m_IWriterObj = null;
             }
+        }
+
+        /// <summary>
+        /// STOPS THE READER AND LETS THE EXPORT THREAD, HELD AT THE PAUSE EVENT, RUN ON TO ITS END,
+        /// WHERE IT RELEASES THE READER AND WRITER ITSELF
+        /// </summary>
+        private void StopExport()
+        {
+            EXPORT_STOPPED = true;
+            IReader2 objReader = m_IReaderObj;
+            if (objReader != null)
+            {
+                objReader.StopProcess();
+            }
+            pauseevent.Set();
         }
 
         public int CalculatePercentage(int current_file_counter, int fileCounter)
@@ -1608,8 +1631,7 @@ namespace RalteVik
                     this.Status_Label.Text = "Exporting Stopped...";
                     pauseevent.Reset();
 
-                    ReleaseReaderResources();
-                    ReleaseWriterResources();
+                    StopExport();
 
                     ClearTempFiles(TempPath);
                 }
@@ -1932,8 +1954,7 @@ namespace RalteVik
         {
             pauseevent.Reset();
 
-            ReleaseReaderResources();
-            ReleaseWriterResources();
+            StopExport();
 
             ClearTempFiles(TempPath);
         }
@@ -2005,8 +2026,7 @@ namespace RalteVik
 
                                     pauseevent.Reset();
 
-                                    ReleaseReaderResources();
-                                    ReleaseWriterResources();
+                                    StopExport();
 
                                     ClearTempFiles(TempPath);
                                 }
