@@ -69,6 +69,22 @@ namespace Tests
             objReader.Scan(new ScanParams(ScanType.Normal, 1, Mode.Normal, new CheckItemType { bChkAll = true }, new GetParams { AttachFilter = new AttachFilterOptions() }));
         }
 
+        /// <summary>
+        /// A paused export of three mails behind the key, held after its first item. Its thread releases the writer
+        /// at its end, as StartExporting does.
+        /// </summary>
+        private Thread PausedAfterTheFirstItem(out ExportProgress p_objExport)
+        {
+            string strMbox = TestData.WriteMbox(m_strFolder, "inbox.mbox", 3);
+            ExportProgress objExport = NewExport(new List<string> { strMbox }, m_strDestination, false);
+            MakeWriter(objExport, "inbox.mbox");
+            objExport.pausebtn.PerformClick();
+            Thread objWorker = OnWorker(() => { ScanBehindTheKey(objExport, strMbox); Release(); });
+            Assert.True(Ui.Until(() => Ui.Get<int>(objExport, "sm_counter") == 1));
+            p_objExport = objExport;
+            return objWorker;
+        }
+
         private static object Static(string p_strField)
         {
             return typeof(ExportProgress).GetField(p_strField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
@@ -214,14 +230,9 @@ namespace Tests
         [Fact]
         public void PauseHoldsTheNextItemUntilResume()
         {
-            string strMbox = TestData.WriteMbox(m_strFolder, "inbox.mbox", 3);
-            ExportProgress objExport = NewExport(new List<string> { strMbox }, m_strDestination, false);
-            MakeWriter(objExport, "inbox.mbox");
-            objExport.pausebtn.PerformClick();
+            ExportProgress objExport;
+            Thread objWorker = PausedAfterTheFirstItem(out objExport);
             Assert.Equal("Exporting Paused...", objExport.Status_Label.Text);
-
-            Thread objWorker = OnWorker(() => { ScanBehindTheKey(objExport, strMbox); Release(); });
-            Assert.True(Ui.Until(() => Ui.Get<int>(objExport, "sm_counter") == 1));
             Ui.Until(() => false, 1);
             Assert.Equal(1, Ui.Get<int>(objExport, "sm_counter"));
 
@@ -232,17 +243,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// The export thread, held at the pause, runs on to its end and releases the writer itself, as StartExporting does.
+        /// The export thread, held at the pause, runs on to its end and releases the writer itself.
         /// </summary>
         [Fact]
         public void StopConfirmedEndsTheExport()
         {
-            string strMbox = TestData.WriteMbox(m_strFolder, "inbox.mbox", 3);
-            ExportProgress objExport = NewExport(new List<string> { strMbox }, m_strDestination, false);
-            MakeWriter(objExport, "inbox.mbox");
-            objExport.pausebtn.PerformClick();
-            Thread objWorker = OnWorker(() => { ScanBehindTheKey(objExport, strMbox); Release(); });
-            Assert.True(Ui.Until(() => Ui.Get<int>(objExport, "sm_counter") == 1));
+            ExportProgress objExport;
+            Thread objWorker = PausedAfterTheFirstItem(out objExport);
             Func<string> objQuestion = Ui.Answer<Confirm_prompt>("btnYes");
 
             objExport.stopbtn.PerformClick();
@@ -314,12 +321,8 @@ namespace Tests
         [Fact]
         public void ClosingDuringAnExportLetsItsThreadEndAndReleaseTheWriter()
         {
-            string strMbox = TestData.WriteMbox(m_strFolder, "inbox.mbox", 3);
-            ExportProgress objExport = NewExport(new List<string> { strMbox }, m_strDestination, false);
-            MakeWriter(objExport, "inbox.mbox");
-            objExport.pausebtn.PerformClick();
-            Thread objWorker = OnWorker(() => { ScanBehindTheKey(objExport, strMbox); Release(); });
-            Assert.True(Ui.Until(() => Ui.Get<int>(objExport, "sm_counter") == 1));
+            ExportProgress objExport;
+            Thread objWorker = PausedAfterTheFirstItem(out objExport);
 
             CloseWithoutAsking(objExport);
 
