@@ -1629,8 +1629,6 @@ namespace RalteVik
                     resumebtn.Visible = false;
                     pausebtn.Visible = false;
                     this.Status_Label.Text = "Exporting Stopped...";
-                    pauseevent.Reset();
-
                     StopExport();
 
                     ClearTempFiles(TempPath);
@@ -1952,8 +1950,6 @@ namespace RalteVik
         #region FORM SPECIFIC EVENTS
         private void ExportProgress_FormClosed(object sender, FormClosedEventArgs e)
         {
-            pauseevent.Reset();
-
             StopExport();
 
             ClearTempFiles(TempPath);
@@ -2023,8 +2019,6 @@ namespace RalteVik
                                     resumebtn.Visible = false;
                                     pausebtn.Visible = false;
                                     this.Status_Label.Text = "Exporting Stopped...";
-
-                                    pauseevent.Reset();
 
                                     StopExport();
 
