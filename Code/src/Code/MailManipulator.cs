@@ -9,7 +9,7 @@ using TORTEZA.SysMessagingItems;
 
 namespace TORTEZA.MessagingHelper
 {
-    public delegate void AttachmentFound1(object p_obj);
+    public delegate void AttachmentFound(object p_obj);
 
     /// <summary>
     /// Reads an EML file into a Mail item: its dates, its folder path and its attachments.
@@ -19,7 +19,7 @@ namespace TORTEZA.MessagingHelper
         #region "Members"
 
         public Mail m_objMail;
-        public event AttachmentFound1 eGetAttachment;
+        public event AttachmentFound eGetAttachment;
         private MimeMessage m_objMessage;
 
         #endregion

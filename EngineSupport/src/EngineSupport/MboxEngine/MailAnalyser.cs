@@ -2063,7 +2063,7 @@ namespace TORTEZA.MboxEngine
 			int iCurPercentage = -1;
 			CFile objCFile = new CFile( m_objHelperClass.GetSourceFilePath() );
 			MailManipulator objMailManipulator = new MailManipulator();
-			objMailManipulator.eGetAttachment += new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+			objMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
 			try
 			{
 				if ( objCFile != null )
@@ -2239,7 +2239,7 @@ namespace TORTEZA.MboxEngine
 			}
 			finally
 			{
-				objMailManipulator.eGetAttachment -= new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+				objMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
 				objMailManipulator.m_objMail = null;
 				objMailInfo = null;
 				objMailManipulator = null;
@@ -2266,7 +2266,7 @@ namespace TORTEZA.MboxEngine
 			
 			CFile objCFile = new CFile( m_objHelperClass.GetSourceFilePath() );
 			MailManipulator objMailManipulator = new MailManipulator();
-			objMailManipulator.eGetAttachment += new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+			objMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
 			try
 			{
 				if ( objCFile != null )
@@ -2465,7 +2465,7 @@ namespace TORTEZA.MboxEngine
 			}
 			finally
 			{
-				objMailManipulator.eGetAttachment -= new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+				objMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
 				objMailManipulator.m_objMail = null;
 				objMailInfo = null;
 				objMailManipulator = null;
@@ -2625,7 +2625,7 @@ namespace TORTEZA.MboxEngine
 						if ( SaveEMLFile( ref strDestFilePath , ref objMailInfo ) == true )
 						{
 							MailManipulator obDotNetMailManipulator = new MailManipulator();
-							obDotNetMailManipulator.eGetAttachment += new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+							obDotNetMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
 							obDotNetMailManipulator.m_objMail = new Mail();
 							obDotNetMailManipulator.m_objMail.m_strEMLFilePath = objMailInfo.m_strEmlPath;
 							obDotNetMailManipulator.m_objMail.m_objMailID = objMailInfo.m_objMail_ID;
@@ -2639,7 +2639,7 @@ namespace TORTEZA.MboxEngine
 							obDotNetMailManipulator.m_objMail.m_strEMLFilePath = null;
 							obDotNetMailManipulator.m_objMail.m_objMailID = null;
 							obDotNetMailManipulator.m_objMail=null;
-							obDotNetMailManipulator.eGetAttachment -= new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+							obDotNetMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
 						}
 					}
 					catch(Exception ae)
@@ -2745,7 +2745,7 @@ namespace TORTEZA.MboxEngine
 								if ( SaveEMLFile( ref strDestFilePath , ref objMailInfo ) == true )
 								{
 									MailManipulator obDotNetMailManipulator = new MailManipulator();
-									obDotNetMailManipulator.eGetAttachment += new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+									obDotNetMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
 									obDotNetMailManipulator.m_objMail = new Mail();
 									obDotNetMailManipulator.m_objMail.m_strEMLFilePath = objMailInfo.m_strEmlPath;
 									obDotNetMailManipulator.m_objMail.m_objMailID = objMailInfo.m_objMail_ID;
@@ -2790,7 +2790,7 @@ namespace TORTEZA.MboxEngine
 											this.eGetMail( obDotNetMailManipulator.m_objMail );
 										}
 									}
-									obDotNetMailManipulator.eGetAttachment -= new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+									obDotNetMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
 									if ( obDotNetMailManipulator.m_objMail != null )
 									{
 										obDotNetMailManipulator.m_objMail.m_strEMLFilePath = null;
@@ -2892,7 +2892,7 @@ namespace TORTEZA.MboxEngine
 						if (SaveEMLFile(ref strDestFilePath, ref objMailInfo) == true)
 						{
 							MailManipulator objDotNetMailManipulator  = new MailManipulator();
-							objDotNetMailManipulator.eGetAttachment += new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+							objDotNetMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
 							objAttachment = objDotNetMailManipulator.GetAttachment(objMailInfo.m_strEmlPath,objAttachmentID,this.m_objFolder.m_folderPath,this.m_objHelperClass.GetDestinationPath());
 							if ( objAttachment != null )
 							{
@@ -2902,7 +2902,7 @@ namespace TORTEZA.MboxEngine
 									this.m_uiSuccessAttachmentCnt++;
 								}
 							}
-							objDotNetMailManipulator.eGetAttachment -= new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+							objDotNetMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
 						}
 					}
 					catch(Exception ae)
@@ -3380,7 +3380,7 @@ namespace TORTEZA.MboxEngine
 				{
 					//initializing and registering events.
 					MailManipulator objMailManipulator = new MailManipulator();
-					objMailManipulator.eGetAttachment += new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+					objMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
 					//from the mail object
 					objMailManipulator.m_objMail = new Mail();
 					objMailManipulator.m_objMail.m_strEMLFilePath = objMailInfo.m_strEmlPath;
@@ -3406,7 +3406,7 @@ namespace TORTEZA.MboxEngine
 
 					objMailManipulator.MailHeaderPropertiesMappingUsingChilkat( objMailInfo.m_strEmlPath , this.m_objFolder.m_folderPath , this.m_objHelperClass.GetDestinationPath() );
 					objMailManipulator.m_objMail.m_objIPMClassType =  IPMClassType.IPM_NOTE;
-					objMailManipulator.eGetAttachment -= new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+					objMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
 					objMailManipulator.convertEmailItemToEml( ref objMailManipulator.m_objMail , objMailInfo.m_strEmlPath , this.m_objFolder.m_folderPath );
 					return objMailManipulator.m_objMail;
 				}
@@ -3484,10 +3484,10 @@ namespace TORTEZA.MboxEngine
 				{
 					//initializing and registering events.
 					MailManipulator objMailManipulator = new MailManipulator();
-					objMailManipulator.eGetAttachment += new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+					objMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
 					//returning the attachment object
 					Attachment objAtt = objMailManipulator.GetAttachmentUsingChilkat( objMailInfo.m_strEmlPath , p_objAttachmentId , this.m_objFolder.m_folderPath , this.m_objHelperClass.GetDestinationPath() );
-					objMailManipulator.eGetAttachment -= new AttachmentFound1( m_objMailManipulator_eGetAttachment );
+					objMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
 					return objAtt;
 				}
 			}
