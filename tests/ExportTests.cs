@@ -156,7 +156,7 @@ namespace Tests
                     {
                         return false;
                     }
-                    objRows.AddRange(f.Current_status_grid_1.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + ":" + r.Cells[2].Value + ":" + Status(r)));
+                    objRows.AddRange(f.Current_status_grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + ":" + r.Cells[2].Value + ":" + Status(r)));
                     CloseWithoutAsking(f);
                     return true;
                 });

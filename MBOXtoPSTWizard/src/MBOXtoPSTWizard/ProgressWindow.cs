@@ -66,8 +66,8 @@ namespace RalteVik
         private System.ComponentModel.IContainer components = null;
         public System.Windows.Forms.Label Status_Label;
         public System.Windows.Forms.ProgressBar prgBarFinalStatus;
-        private System.Windows.Forms.Panel Panel_2;
-        public System.Windows.Forms.DataGridView Current_status_grid_1;
+        private System.Windows.Forms.Panel Buttons_Panel;
+        public System.Windows.Forms.DataGridView Current_status_grid;
         public System.Windows.Forms.Button pausebtn;
         public System.Windows.Forms.Label lblTotalProgress;
         public System.Windows.Forms.Label lblCurrectStatus;
@@ -88,9 +88,9 @@ namespace RalteVik
                 savereportbtn.Visible = false;
                 okbtn.Visible = false;
             }
-            catch (Exception lbl_Ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "SettingButtonVisisbilty", lbl_Ex);
+                m_LogObj.LogError(CLASS_NAME, "SettingButtonVisisbilty", ex);
             }
         }
 
@@ -137,7 +137,6 @@ namespace RalteVik
             ReaderScanParam objReaderScanParam = null;
             TORTEZA.Writer.SysWriterCommon.CreateWriterParams objWriterParam = null;
             object fileObject = null;
-            string factoryClassname = string.Empty;
             string writerDllName = string.Empty;
             string readerClassName = String.Empty;
             string readerDllName = String.Empty;
@@ -169,11 +168,8 @@ namespace RalteVik
                 #endregion
 
                 //FETCHING CLASS AND DLL NAME FROM XML FILE
-                GetClassNameFromReaderXMLFile(out factoryClassname, out readerClassName, Common.DynamicDllPath + "\\" + ApplicationSettingInfo.Company + " " + ApplicationSettingInfo.Product);
+                GetClassNameFromReaderXMLFile(out readerClassName, out readerDllName, Common.DynamicDllPath + "\\" + ApplicationSettingInfo.Company + " " + ApplicationSettingInfo.Product);
                 GetClassNameFromWriterXMLFile(out writerClassName, out writerDllName, Common.DynamicDllPath + "\\" + ApplicationSettingInfo.Company + " " + ApplicationSettingInfo.Product);
-
-                string reader_class_name = readerClassName;     //DLL NAME OF READER
-                string writer_class_name = writerClassName;     //FACTORY CLASS NAME OF WRITER
 
                 #region "MAIL SCAN PARAMETER INITIALIZATION"
 
@@ -198,7 +194,6 @@ namespace RalteVik
                     AddRowStatus(file, m_UniqueId, counter);
                     this.CurrentFile = file;
 
-                    Common.AppDir_Guid = null;
                     Common.AppDir_Guid = Guid.NewGuid().ToString();
                     TempPath = Common.TempFolderPath + Common.AppDir_Guid;
 
@@ -220,14 +215,14 @@ namespace RalteVik
                     #region "READER INSTANTIATE"
 
                     TORTEZA.ReaderManager.ReaderManager readerMgrObj = new TORTEZA.ReaderManager.ReaderManager();
-                    m_IReaderObj = (IReader2)readerMgrObj.GetReader(reader_class_name, factoryClassname, objAttributes);
+                    m_IReaderObj = (IReader2)readerMgrObj.GetReader(readerDllName, readerClassName, objAttributes);
 
                     RegisterCntrlEvents(m_IReaderObj);
                     #endregion
 
                     if (m_IReaderObj == null)
                     {
-                        m_IReaderObj = (IReader2)readerMgrObj.GetReader(reader_class_name, factoryClassname, objAttributes);
+                        m_IReaderObj = (IReader2)readerMgrObj.GetReader(readerDllName, readerClassName, objAttributes);
 
                         if (m_IReaderObj == null)
                         {
@@ -248,7 +243,7 @@ namespace RalteVik
                                 TORTEZA.WriterManager.WriterManager objWriterManager = new TORTEZA.WriterManager.WriterManager();
                                 objWriterParam = CreateWriterParameters(Writer, DestinationFileName);
                                 writerParams[0] = objWriterParam;
-                                m_IWriterObj = (IWriter)objWriterManager.GetWriter(writerDllName, writer_class_name, writerParams);
+                                m_IWriterObj = (IWriter)objWriterManager.GetWriter(writerDllName, writerClassName, writerParams);
                                 FILE_CREATED = true;
                             }
                         }
@@ -261,7 +256,7 @@ namespace RalteVik
                             DestinationFileName = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                             objWriterParam = CreateWriterParameters(Writer, DestinationFileName);
                             writerParams[0] = objWriterParam;
-                            m_IWriterObj = (IWriter)objWriterManager.GetWriter(writerDllName, writer_class_name, writerParams);
+                            m_IWriterObj = (IWriter)objWriterManager.GetWriter(writerDllName, writerClassName, writerParams);
                         }
                     }
 
@@ -275,7 +270,7 @@ namespace RalteVik
 
                     GetParams getParams = new GetParams();
                     getParams.AttachFilter = new AttachFilterOptions();
-                    ScanParams objScanParams = new ScanParams(ScanType.Normal, (int)1, Mode.Normal, chkItems, getParams);
+                    ScanParams objScanParams = new ScanParams(ScanType.Normal, 1, Mode.Normal, chkItems, getParams);
 
                     updateProgressbar(10);
 
@@ -315,7 +310,6 @@ namespace RalteVik
                 #region "CALCULATING TOTAL DURATION FOR EXPORT"
 
                 End_Time = DateTime.Now.ToString();
-                duration = null;
                 duration = CalculateDuration(Start_Time, End_Time);
 
                 m_LogObj.LogError(String.Empty, string.Empty, "TOTAL TIME REQUIRED FOR EXPORT => " + duration);
@@ -548,10 +542,10 @@ namespace RalteVik
             p_DllName = "";
             XmlNodeList rdrlist = null;
             XmlDocument doc = null;
-            string strDBNAME = String.Empty;
+            string strReaderName = String.Empty;
             string strFileExtensions = String.Empty;
-            string p_ClassName = string.Empty;
-            string p_Extension = string.Empty;
+            string strClassName = string.Empty;
+            string strExtension = string.Empty;
             try
             {
                 object[] rdr_objList = GetReaderDetails(Reader);
@@ -561,20 +555,20 @@ namespace RalteVik
 
                     if (rdrName.ToLower() == ApplicationSettingInfo.ReaderName.ToLower())
                     {
-                        strDBNAME = (string)rdr_objList[0];
+                        strReaderName = (string)rdr_objList[0];
                         strFileExtensions = (string)rdr_objList[1];
-                        p_ClassName = (string)rdr_objList[2];
-                        p_Extension = (string)rdr_objList[3];
+                        strClassName = (string)rdr_objList[2];
+                        strExtension = (string)rdr_objList[3];
                     }
                 }
 
-                string rdr_resource_file = Resources.Reader.ToString();
-                if (!String.IsNullOrEmpty(rdr_resource_file.ToString()))
+                string rdr_resource_file = Resources.Reader;
+                if (!String.IsNullOrEmpty(rdr_resource_file))
                 {
                     doc = new XmlDocument();
                     doc.LoadXml(rdr_resource_file);
 
-                    rdrlist = doc.GetElementsByTagName(Common.ReaderXMLTagName.ToString());
+                    rdrlist = doc.GetElementsByTagName(Common.ReaderXMLTagName);
 
                     if (rdrlist != null && rdrlist.Count > 0)
                     {
@@ -588,14 +582,14 @@ namespace RalteVik
                             {
                                 if (!String.IsNullOrEmpty(strFileExtensions))
                                 {
-                                    if (!String.IsNullOrEmpty(strDBNAME))
+                                    if (!String.IsNullOrEmpty(strReaderName))
                                     {
                                         if ((node.Attributes[RdrWriXMlAttributes.Extensions].Value.ToLower().Contains(strFileExtensions.ToLower()) &&
-                                          (strDBNAME.ToLower() == node.Attributes[RdrWriXMlAttributes.Name].Value.ToLower())))
+                                          (strReaderName.ToLower() == node.Attributes[RdrWriXMlAttributes.Name].Value.ToLower())))
                                         {
                                             p_FactoryClassName = node.Attributes[RdrWriXMlAttributes.ClassName].Value;
                                             p_DllName = node.Attributes[RdrWriXMlAttributes.Dll].Value;
-                                            strDBNAME = node.Attributes[RdrWriXMlAttributes.Name].Value;
+                                            strReaderName = node.Attributes[RdrWriXMlAttributes.Name].Value;
                                             break;
                                         }
 
@@ -606,18 +600,18 @@ namespace RalteVik
                                         {
                                             p_FactoryClassName = node.Attributes[RdrWriXMlAttributes.ClassName].Value;
                                             p_DllName = node.Attributes[RdrWriXMlAttributes.Dll].Value;
-                                            strDBNAME = node.Attributes[RdrWriXMlAttributes.Name].Value;
+                                            strReaderName = node.Attributes[RdrWriXMlAttributes.Name].Value;
                                             break;
                                         }
                                     }
                                 }
-                                else if (!String.IsNullOrEmpty(strDBNAME))
+                                else if (!String.IsNullOrEmpty(strReaderName))
                                 {
-                                    if (node.Attributes[RdrWriXMlAttributes.Name].Value.ToLower() == strDBNAME.ToLower())
+                                    if (node.Attributes[RdrWriXMlAttributes.Name].Value.ToLower() == strReaderName.ToLower())
                                     {
                                         p_FactoryClassName = node.Attributes[RdrWriXMlAttributes.ClassName].Value;
                                         p_DllName = node.Attributes[RdrWriXMlAttributes.Dll].Value;
-                                        strDBNAME = node.Attributes[RdrWriXMlAttributes.Name].Value;
+                                        strReaderName = node.Attributes[RdrWriXMlAttributes.Name].Value;
                                         break;
                                     }
 
@@ -654,22 +648,21 @@ namespace RalteVik
             XmlDocument doc = null;
             XmlNodeList wrlist = null;
 
-            string strDBNAME = String.Empty;
-            string strExtension = String.Empty;
-            string p_Name = string.Empty;
-            string p_ClassName = string.Empty;
-            string p_Extension = string.Empty;
+            string strWriterName = String.Empty;
+            string strName = string.Empty;
+            string strClassName = string.Empty;
+            string strExtension = string.Empty;
             try
             {
                 object[] wri_objList = GetWriterDetails(Writer);
                 if ((wri_objList != null) && wri_objList.Length == 4)
                 {
-                    strDBNAME = (string)wri_objList[0];
-                    p_ClassName = (string)wri_objList[1];
-                    p_Extension = (string)wri_objList[2];
-                    p_Name = (string)wri_objList[3];
+                    strWriterName = (string)wri_objList[0];
+                    strClassName = (string)wri_objList[1];
+                    strExtension = (string)wri_objList[2];
+                    strName = (string)wri_objList[3];
                 }
-                string wri_resource_file = Resources.Writer.ToString();
+                string wri_resource_file = Resources.Writer;
 
                 if (!string.IsNullOrEmpty(wri_resource_file))
                 {
@@ -685,7 +678,7 @@ namespace RalteVik
                             node.Attributes[RdrWriXMlAttributes.Dll] != null &&
                             node.Attributes[RdrWriXMlAttributes.ClassName] != null)
                         {
-                            if (node.Attributes[RdrWriXMlAttributes.Name].Value.ToLower() == strDBNAME.ToLower())
+                            if (node.Attributes[RdrWriXMlAttributes.Name].Value.ToLower() == strWriterName.ToLower())
                             {
                                 p_FactoryClassName = node.Attributes[RdrWriXMlAttributes.ClassName].Value;
                                 p_DllName = node.Attributes[RdrWriXMlAttributes.Dll].Value;
@@ -724,7 +717,7 @@ namespace RalteVik
                 DescriptionAttribute[] attributes = (DescriptionAttribute[])(fi.GetCustomAttributes(typeof(DescriptionAttribute), false));
                 if (attributes != null && attributes.Length > 0)
                 {
-                    String[] data = attributes[0].Description.ToString().Split(';');
+                    String[] data = attributes[0].Description.Split(';');
                     tmpobj[0] = data[0];
                     tmpobj[1] = data[1];
                     tmpobj[2] = data[2];
@@ -754,7 +747,7 @@ namespace RalteVik
                 DescriptionAttribute[] attributes = (DescriptionAttribute[])(fi.GetCustomAttributes(typeof(DescriptionAttribute), false));
                 if (attributes != null && attributes.Length > 0)
                 {
-                    String[] data = attributes[0].Description.ToString().Split(';');
+                    String[] data = attributes[0].Description.Split(';');
                     tmpobj[0] = data[0];
                     tmpobj[1] = data[1];
                     tmpobj[2] = data[2];
@@ -1366,31 +1359,30 @@ namespace RalteVik
                 {
                     dtbl = new System.Data.DataTable();
                 }
-                dtbl.Columns.Add("Guid".ToString(), typeof(string));
+                dtbl.Columns.Add("Guid", typeof(string));
                 dtbl.Columns.Add("Name", typeof(string));//file name
-                dtbl.Columns.Add("Success Count".ToString(), typeof(System.Int32));
-                dtbl.Columns.Add("Fail Count".ToString(), typeof(System.Int32));
-                dtbl.Columns.Add("Size (KB)".ToString(), typeof(System.Double));
-                dtbl.Columns.Add("Status".ToString(), typeof(Bitmap));
+                dtbl.Columns.Add("Success Count", typeof(System.Int32));
+                dtbl.Columns.Add("Fail Count", typeof(System.Int32));
+                dtbl.Columns.Add("Size (KB)", typeof(System.Double));
+                dtbl.Columns.Add("Status", typeof(Bitmap));
 
                 bsrc = new System.Windows.Forms.BindingSource();
 
-                bsrc.DataSource = null;
                 bsrc.DataSource = dtbl;
-                Current_status_grid_1.DataSource = bsrc;
-                Current_status_grid_1.Refresh();
-                Current_status_grid_1.Update();
-                Current_status_grid_1.ScrollBars = ScrollBars.Both;
-                Current_status_grid_1.Columns[0].Visible = false;
-                Current_status_grid_1.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-                Current_status_grid_1.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-                Current_status_grid_1.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-                Current_status_grid_1.Columns[4].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-                Current_status_grid_1.Columns[5].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                Current_status_grid.DataSource = bsrc;
+                Current_status_grid.Refresh();
+                Current_status_grid.Update();
+                Current_status_grid.ScrollBars = ScrollBars.Both;
+                Current_status_grid.Columns[0].Visible = false;
+                Current_status_grid.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                Current_status_grid.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                Current_status_grid.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                Current_status_grid.Columns[4].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                Current_status_grid.Columns[5].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             }
-            catch (Exception lbl_Ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "updateMailsStatus", lbl_Ex);
+                m_LogObj.LogError(CLASS_NAME, "updateMailsStatus", ex);
             }
         }
 
@@ -1403,7 +1395,7 @@ namespace RalteVik
                 if (!String.IsNullOrEmpty(p_filename))
                     filename = p_filename.Substring(p_filename.LastIndexOf('\\') + 1);
 
-                foreach (DataGridViewRow objGridViewRw in Current_status_grid_1.Rows)
+                foreach (DataGridViewRow objGridViewRw in Current_status_grid.Rows)
                 {
                     MethodInvoker method = null;
                     if (this.InvokeRequired)
@@ -1435,22 +1427,20 @@ namespace RalteVik
                 {
                     MethodInvoker method = delegate
                     {
-                        Current_status_grid_1.Enabled = false;
+                        Current_status_grid.Enabled = false;
 
                         if (!String.IsNullOrEmpty(p_filename) && p_filename.Contains(Path.DirectorySeparatorChar.ToString()))
                             filename = p_filename.Substring(p_filename.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
                         FileInfo objFileInfo = new FileInfo(p_filename);
-                        double dblSize = 0.00D;
-
-                        dblSize = CalculateSize(objFileInfo);
+                        double dblSize = CalculateSize(objFileInfo);
 
                         dtbl.Rows.Add(new object[] { guid, filename, 0, 0, dblSize, Resources.Processing_bar });
                         dtbl.AcceptChanges();
 
-                        Current_status_grid_1.Enabled = true;
-                        Current_status_grid_1.Refresh();
-                        Current_status_grid_1.Update();
+                        Current_status_grid.Enabled = true;
+                        Current_status_grid.Refresh();
+                        Current_status_grid.Update();
                     };
 
                     this.Invoke(method);
@@ -1473,21 +1463,21 @@ namespace RalteVik
                 {
                     MethodInvoker method = delegate
                     {
-                        Current_status_grid_1.Enabled = p_Status;
-                        Current_status_grid_1.Refresh();
+                        Current_status_grid.Enabled = p_Status;
+                        Current_status_grid.Refresh();
                     };
 
                     this.Invoke(method);
                 }
                 else
                 {
-                    Current_status_grid_1.Enabled = p_Status;
-                    Current_status_grid_1.Refresh();
+                    Current_status_grid.Enabled = p_Status;
+                    Current_status_grid.Refresh();
                 }
             }
-            catch (Exception lbl_ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "EnableOrDisableGridView", lbl_ex);
+                m_LogObj.LogError(CLASS_NAME, "EnableOrDisableGridView", ex);
             }
 
         }
@@ -1504,7 +1494,7 @@ namespace RalteVik
                         if (!String.IsNullOrEmpty(p_file_name) && p_file_name.Contains("\\"))
                             filename = p_file_name.Substring(p_file_name.LastIndexOf('\\') + 1);
 
-                        foreach (DataGridViewRow objGridViewRw in Current_status_grid_1.Rows)
+                        foreach (DataGridViewRow objGridViewRw in Current_status_grid.Rows)
                         {
                             if (objGridViewRw.Cells[0].Value.ToString() == guid)
                             {
@@ -1535,12 +1525,12 @@ namespace RalteVik
                         if (!String.IsNullOrEmpty(p_file_name) && p_file_name.Contains("\\"))
                             filename = p_file_name.Substring(p_file_name.LastIndexOf('\\') + 1);
 
-                        foreach (DataGridViewRow objGridViewRw in Current_status_grid_1.Rows)
+                        foreach (DataGridViewRow objGridViewRw in Current_status_grid.Rows)
                         {
                             if (objGridViewRw.Cells[0].Value.ToString() == guid)
                             {
-                                objGridViewRw.Cells[2].Value = 0;
-                                objGridViewRw.Cells[3].Value = 0;
+                                objGridViewRw.Cells[(int)STATUS_UPDATE_COLUMN_NOS.SUCCESS].Value = 0;
+                                objGridViewRw.Cells[(int)STATUS_UPDATE_COLUMN_NOS.FAILED].Value = 0;
                                 objGridViewRw.Cells[5].Value = Resources.failed;
                             }
                         }
@@ -1582,9 +1572,9 @@ namespace RalteVik
                     this.Invoke(method);
                 }
             }
-            catch (Exception lbl_ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "updateProgressbar", lbl_ex);
+                m_LogObj.LogError(CLASS_NAME, "updateProgressbar", ex);
             }
         }
 
@@ -1609,10 +1599,10 @@ namespace RalteVik
                 {
                     pauseevent.Reset();
                 }
-                Confirm_prompt p_Confirm = new Confirm_prompt();
-                p_Confirm.ShowPrompt("Are you sure you want to stop the export process ?", null);
+                Confirm_prompt objConfirm = new Confirm_prompt();
+                objConfirm.ShowPrompt("Are you sure you want to stop the export process ?", null);
 
-                if (p_Confirm.DialogResult == DialogResult.No || p_Confirm.DialogResult == DialogResult.Cancel)
+                if (objConfirm.DialogResult == DialogResult.No || objConfirm.DialogResult == DialogResult.Cancel)
                 {
                     if (PAUSED == false)
                     {
@@ -1621,7 +1611,7 @@ namespace RalteVik
                     STOPED_BUTTON_CLICKED = false;
                     return;
                 }
-                else if (p_Confirm.DialogResult == DialogResult.Yes)
+                else if (objConfirm.DialogResult == DialogResult.Yes)
                 {
                     PAUSED = true;
                     okbtn.Visible = true;
@@ -1634,9 +1624,9 @@ namespace RalteVik
                     ClearTempFiles(TempPath);
                 }
             }
-            catch (Exception lbl_Ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "stopbtn_Click_1", lbl_Ex);
+                m_LogObj.LogError(CLASS_NAME, "stopbtn_Click_1", ex);
             }
         }
 
@@ -1651,7 +1641,7 @@ namespace RalteVik
             StringBuilder objStrBldr = new StringBuilder();
             try
             {
-                if (Current_status_grid_1 != null && Current_status_grid_1.RowCount != 0)
+                if (Current_status_grid != null && Current_status_grid.RowCount != 0)
                 {
 
                     SaveFileDialog sfd = new SaveFileDialog();
@@ -1688,7 +1678,7 @@ namespace RalteVik
                         #endregion
 
                         #region "READING UI_GRID ROWS AND WRITING THEM TO CSV FILE"
-                        foreach (DataGridViewRow strArray in Current_status_grid_1.Rows)
+                        foreach (DataGridViewRow objGridViewRw in Current_status_grid.Rows)
                         {
                             String text = string.Empty;
                             if (objStrBldr == null)
@@ -1701,26 +1691,26 @@ namespace RalteVik
                                 text = "";
                                 if (i != 0)
                                 {
-                                    if (strArray != null && !String.IsNullOrEmpty(strArray.Cells[i].Value.ToString()))
+                                    if (objGridViewRw != null && !String.IsNullOrEmpty(objGridViewRw.Cells[i].Value.ToString()))
                                     {
                                         if (i == 5)
                                         {
-                                            if (CompareImages((Bitmap)strArray.Cells[i].Value, Resources.failed))
+                                            if (CompareImages((Bitmap)objGridViewRw.Cells[i].Value, Resources.failed))
                                             {
                                                 text = validate("Failed");
                                             }
-                                            else if (CompareImages((Bitmap)strArray.Cells[i].Value, Resources.Processing_bar))
+                                            else if (CompareImages((Bitmap)objGridViewRw.Cells[i].Value, Resources.Processing_bar))
                                             {
                                                 text = validate("InProgress/NotCompleted");
                                             }
-                                            else if (CompareImages((Bitmap)strArray.Cells[i].Value, Resources.Complete))
+                                            else if (CompareImages((Bitmap)objGridViewRw.Cells[i].Value, Resources.Complete))
                                             {
                                                 text = validate("Completed");
                                             }
                                         }
                                         else
                                         {
-                                            text = strArray.Cells[i].Value.ToString();
+                                            text = objGridViewRw.Cells[i].Value.ToString();
                                             text = validate(text);
                                         }
                                     }
@@ -1757,9 +1747,9 @@ namespace RalteVik
                     }
                 }
             }
-            catch (Exception lbl_Ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "savereportbtn_Click", lbl_Ex);
+                m_LogObj.LogError(CLASS_NAME, "savereportbtn_Click", ex);
             }
         }
 
@@ -1795,9 +1785,9 @@ namespace RalteVik
                     message = null;
                 }
             }
-            catch (Exception lbl_Ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "GiveDemoLimitationCountInfo", lbl_Ex);
+                m_LogObj.LogError(CLASS_NAME, "GiveDemoLimitationCountInfo", ex);
             }
         }
 
@@ -1850,7 +1840,7 @@ namespace RalteVik
         private string validate(string p_temp)
         {
 
-            string text = p_temp.ToString();
+            string text = p_temp;
             text = Regex.Replace(text, @"\s+", " ");
             text = Regex.Replace(text, @"\n+", " ");
 
@@ -1894,10 +1884,8 @@ namespace RalteVik
             {
                 if (!String.IsNullOrEmpty(p_destination_path))
                 {
-                    String filepath = string.Empty;
-                    filepath = p_destination_path.TrimEnd('\\') + "\\test.txt";
-                    System.IO.FileStream fileStream = null;
-                    fileStream = System.IO.File.Create(filepath);
+                    String filepath = p_destination_path.TrimEnd('\\') + "\\test.txt";
+                    System.IO.FileStream fileStream = System.IO.File.Create(filepath);
 
                     if (fileStream != null)
                     {
@@ -1933,9 +1921,9 @@ namespace RalteVik
                 pausebtn.Visible = true;
                 pauseevent.Set();
             }
-            catch (Exception lbl_Ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "resumebtn_Click", lbl_Ex);
+                m_LogObj.LogError(CLASS_NAME, "resumebtn_Click", ex);
             }
         }
 
@@ -1964,10 +1952,10 @@ namespace RalteVik
                 {
                     pauseevent.Reset();
                 }
-                Confirm_prompt p_Confirm = new Confirm_prompt();
-                p_Confirm.ShowPrompt("Do you want to close Export Window ?", null);
+                Confirm_prompt objConfirm = new Confirm_prompt();
+                objConfirm.ShowPrompt("Do you want to close Export Window ?", null);
 
-                if (p_Confirm.DialogResult == DialogResult.No || p_Confirm.DialogResult == DialogResult.Cancel)
+                if (objConfirm.DialogResult == DialogResult.No || objConfirm.DialogResult == DialogResult.Cancel)
                 {
                     e.Cancel = true;
                     if (PAUSED == false)
@@ -1977,9 +1965,9 @@ namespace RalteVik
                     return;
                 }
             }
-            catch (Exception lbl_Ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "ExportProgress_FormClosing", lbl_Ex);
+                m_LogObj.LogError(CLASS_NAME, "ExportProgress_FormClosing", ex);
             }
         }
         #endregion
@@ -2003,12 +1991,12 @@ namespace RalteVik
                 {
                     MethodInvoker method = delegate
                     {
-                        Confirm_prompt p_Confirm = new Confirm_prompt();
-                        p_Confirm.StartPosition = FormStartPosition.CenterScreen;
-                        p_Confirm.BringToFront();
-                        p_Confirm.ShowPrompt("Please free up drive space and click YES to continue or NO to cancel export process.", this);
+                        Confirm_prompt objConfirm = new Confirm_prompt();
+                        objConfirm.StartPosition = FormStartPosition.CenterScreen;
+                        objConfirm.BringToFront();
+                        objConfirm.ShowPrompt("Please free up drive space and click YES to continue or NO to cancel export process.", this);
 
-                        if (p_Confirm.DialogResult == DialogResult.No || p_Confirm.DialogResult == DialogResult.Cancel)
+                        if (objConfirm.DialogResult == DialogResult.No || objConfirm.DialogResult == DialogResult.Cancel)
                         {
                             if ((STOPED_BUTTON_CLICKED == false))
                             {
@@ -2028,7 +2016,7 @@ namespace RalteVik
 
                             return;
                         }
-                        else if (p_Confirm.DialogResult == DialogResult.Yes)
+                        else if (objConfirm.DialogResult == DialogResult.Yes)
                         {
                             if (PAUSED == false)
                             {
@@ -2040,9 +2028,9 @@ namespace RalteVik
                     this.Invoke(method);
                 }
             }
-            catch (Exception lbl_Ex)
+            catch (Exception ex)
             {
-                m_LogObj.LogError(CLASS_NAME, "m_IWriterObj_OnExportDriveFull", lbl_Ex);
+                m_LogObj.LogError(CLASS_NAME, "m_IWriterObj_OnExportDriveFull", ex);
             }
         }
 
@@ -2062,18 +2050,18 @@ namespace RalteVik
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ExportProgress));
             this.Status_Label = new System.Windows.Forms.Label();
             this.prgBarFinalStatus = new System.Windows.Forms.ProgressBar();
-            this.Panel_2 = new System.Windows.Forms.Panel();
+            this.Buttons_Panel = new System.Windows.Forms.Panel();
             this.resumebtn = new System.Windows.Forms.Button();
             this.savereportbtn = new System.Windows.Forms.Button();
             this.okbtn = new System.Windows.Forms.Button();
             this.stopbtn = new System.Windows.Forms.Button();
             this.pausebtn = new System.Windows.Forms.Button();
-            this.Current_status_grid_1 = new System.Windows.Forms.DataGridView();
+            this.Current_status_grid = new System.Windows.Forms.DataGridView();
             this.lblTotalProgress = new System.Windows.Forms.Label();
             this.lblCurrectStatus = new System.Windows.Forms.Label();
             this.percentage_progress = new System.Windows.Forms.Label();
-            this.Panel_2.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.Current_status_grid_1)).BeginInit();
+            this.Buttons_Panel.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.Current_status_grid)).BeginInit();
             this.SuspendLayout();
             // 
             // Status_Label
@@ -2095,18 +2083,18 @@ namespace RalteVik
             this.prgBarFinalStatus.Size = new System.Drawing.Size(699, 16);
             this.prgBarFinalStatus.TabIndex = 22;
             // 
-            // Panel_2
+            // Buttons_Panel
             // 
-            this.Panel_2.BackgroundImage = global::RalteVik.Properties.Resources.back3;
-            this.Panel_2.Controls.Add(this.resumebtn);
-            this.Panel_2.Controls.Add(this.savereportbtn);
-            this.Panel_2.Controls.Add(this.okbtn);
-            this.Panel_2.Controls.Add(this.stopbtn);
-            this.Panel_2.Controls.Add(this.pausebtn);
-            this.Panel_2.Location = new System.Drawing.Point(4, 387);
-            this.Panel_2.Name = "Panel_2";
-            this.Panel_2.Size = new System.Drawing.Size(852, 36);
-            this.Panel_2.TabIndex = 21;
+            this.Buttons_Panel.BackgroundImage = global::RalteVik.Properties.Resources.back3;
+            this.Buttons_Panel.Controls.Add(this.resumebtn);
+            this.Buttons_Panel.Controls.Add(this.savereportbtn);
+            this.Buttons_Panel.Controls.Add(this.okbtn);
+            this.Buttons_Panel.Controls.Add(this.stopbtn);
+            this.Buttons_Panel.Controls.Add(this.pausebtn);
+            this.Buttons_Panel.Location = new System.Drawing.Point(4, 387);
+            this.Buttons_Panel.Name = "Buttons_Panel";
+            this.Buttons_Panel.Size = new System.Drawing.Size(852, 36);
+            this.Buttons_Panel.TabIndex = 21;
             // 
             // resumebtn
             // 
@@ -2177,12 +2165,12 @@ namespace RalteVik
             this.pausebtn.Text = "Pause";
             this.pausebtn.UseVisualStyleBackColor = false;
             // 
-            // Current_status_grid_1
+            // Current_status_grid
             // 
-            this.Current_status_grid_1.AllowUserToAddRows = false;
-            this.Current_status_grid_1.AllowUserToDeleteRows = false;
-            this.Current_status_grid_1.AllowUserToResizeRows = false;
-            this.Current_status_grid_1.BackgroundColor = System.Drawing.Color.White;
+            this.Current_status_grid.AllowUserToAddRows = false;
+            this.Current_status_grid.AllowUserToDeleteRows = false;
+            this.Current_status_grid.AllowUserToResizeRows = false;
+            this.Current_status_grid.BackgroundColor = System.Drawing.Color.White;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
             dataGridViewCellStyle1.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -2190,8 +2178,8 @@ namespace RalteVik
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            this.Current_status_grid_1.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
-            this.Current_status_grid_1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.Current_status_grid.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
+            this.Current_status_grid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
             dataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -2199,17 +2187,17 @@ namespace RalteVik
             dataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
-            this.Current_status_grid_1.DefaultCellStyle = dataGridViewCellStyle2;
-            this.Current_status_grid_1.Location = new System.Drawing.Point(4, 26);
-            this.Current_status_grid_1.Margin = new System.Windows.Forms.Padding(0);
-            this.Current_status_grid_1.MultiSelect = false;
-            this.Current_status_grid_1.Name = "Current_status_grid_1";
-            this.Current_status_grid_1.ReadOnly = true;
-            this.Current_status_grid_1.RowHeadersVisible = false;
-            this.Current_status_grid_1.ScrollBars = System.Windows.Forms.ScrollBars.None;
-            this.Current_status_grid_1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.Current_status_grid_1.Size = new System.Drawing.Size(852, 331);
-            this.Current_status_grid_1.TabIndex = 20;
+            this.Current_status_grid.DefaultCellStyle = dataGridViewCellStyle2;
+            this.Current_status_grid.Location = new System.Drawing.Point(4, 26);
+            this.Current_status_grid.Margin = new System.Windows.Forms.Padding(0);
+            this.Current_status_grid.MultiSelect = false;
+            this.Current_status_grid.Name = "Current_status_grid";
+            this.Current_status_grid.ReadOnly = true;
+            this.Current_status_grid.RowHeadersVisible = false;
+            this.Current_status_grid.ScrollBars = System.Windows.Forms.ScrollBars.None;
+            this.Current_status_grid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.Current_status_grid.Size = new System.Drawing.Size(852, 331);
+            this.Current_status_grid.TabIndex = 20;
             // 
             // lblTotalProgress
             // 
@@ -2252,8 +2240,8 @@ namespace RalteVik
             this.Controls.Add(this.percentage_progress);
             this.Controls.Add(this.Status_Label);
             this.Controls.Add(this.prgBarFinalStatus);
-            this.Controls.Add(this.Panel_2);
-            this.Controls.Add(this.Current_status_grid_1);
+            this.Controls.Add(this.Buttons_Panel);
+            this.Controls.Add(this.Current_status_grid);
             this.Controls.Add(this.lblTotalProgress);
             this.Controls.Add(this.lblCurrectStatus);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -2266,8 +2254,8 @@ namespace RalteVik
             this.Text = "Export Progress";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ExportProgress_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ExportProgress_FormClosed);
-            this.Panel_2.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.Current_status_grid_1)).EndInit();
+            this.Buttons_Panel.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.Current_status_grid)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
