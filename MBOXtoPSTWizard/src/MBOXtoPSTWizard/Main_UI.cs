@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using Logger;
 using RalteVik.Models;
 using RalteVik.FormComponent;
-using RalteVik.FileFetch;
 
 namespace RalteVik
 {
@@ -38,7 +37,7 @@ namespace RalteVik
         private Form ParentForm = null;
         private DestinationForm destinationForm = null;
 
-        private ManualResetEvent evenProcessDialogShown = new ManualResetEvent(false);
+        private ManualResetEvent eventProcessDialogShown = new ManualResetEvent(false);
         #endregion
 
         #region "Constructors"
@@ -90,7 +89,7 @@ namespace RalteVik
             {
                 if (!string.IsNullOrEmpty(ApplicationSettingInfo.Product))
                 {
-                    string product_name = ApplicationSettingInfo.Product.ToString().Replace(" ", "").ToLower();
+                    string product_name = ApplicationSettingInfo.Product.Replace(" ", "").ToLower();
                     switch (product_name)
                     {
                         case "mboxtopstwizard":
@@ -170,7 +169,7 @@ namespace RalteVik
             {
                 if (p_scanextension.Contains(","))
                 {
-                    string[] Scanext_List = p_scanextension.ToString().Split(',');
+                    string[] Scanext_List = p_scanextension.Split(',');
                     foreach (string Ext in Scanext_List)
                     {
                        
@@ -334,7 +333,7 @@ namespace RalteVik
 
        private void process_Shown(object sender, EventArgs e)
         {
-            evenProcessDialogShown.Set();
+            eventProcessDialogShown.Set();
         }
 
        private void process_FormClosed(object sender, FormClosedEventArgs e)
@@ -385,9 +384,9 @@ namespace RalteVik
         {
             try
             {
-                evenProcessDialogShown.WaitOne();
+                eventProcessDialogShown.WaitOne();
                 process.StartExporting();
-                evenProcessDialogShown.Reset();
+                eventProcessDialogShown.Reset();
             }
             catch (Exception ex)
             {
@@ -679,7 +678,6 @@ namespace RalteVik
 
         private void LogMachineDetails()
         {
-            Exception objException = new Exception();
             try
             {
                 m_LogObj.LogMachineDetails();

@@ -22,7 +22,3 @@ namespace RalteVik
         }
     }
 }
-
-namespace RalteVik.FileFetch
-{
-}
