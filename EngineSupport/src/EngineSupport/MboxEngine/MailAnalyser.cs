@@ -354,8 +354,7 @@ namespace TORTEZA.MboxEngine
             {
                 initial = initial.Substring(0, 250);
             }
-            string result = initial;
-            return result;
+            return initial;
         } 
 		/// <summary>
 		/// To raise the mailbox and folder events for every validated file. 
@@ -620,18 +619,18 @@ namespace TORTEZA.MboxEngine
 		/// <returns>bool</returns>
 		private bool SysClose ()
 		{
-			bool resut = false;
+			bool result = false;
 			m_objHelperClass.m_objLogFile.Info("MailAnalyser -> SYSCloseFile()");
 			try
 			{
-				resut = m_objHelperClass.CloseFile();
+				result = m_objHelperClass.CloseFile();
 			}
 			catch(Exception ae)
 			{
 				m_objHelperClass.m_objLogFile.Error(ae.Message + "\n" + ae.StackTrace);
-				resut =  false;
+				result =  false;
 			}
-			return resut;
+			return result;
 		}
 		
 
@@ -992,7 +991,7 @@ namespace TORTEZA.MboxEngine
 			return false;
 		}
 
-		private bool isValidFrom(CFile P_File, long p_startOffset, long P_endOffset)
+		private bool isValidFrom(CFile p_objFile, long p_startOffset, long p_endOffset)
 		{
 			bool bresult = false;
 			int iChunkSize = 1048576;
@@ -1000,14 +999,14 @@ namespace TORTEZA.MboxEngine
 
 			try
 			{
-                while (p_startOffset < P_endOffset)
+                while (p_startOffset < p_endOffset)
                 {
-                    if (p_startOffset + iChunkSize > P_endOffset)
+                    if (p_startOffset + iChunkSize > p_endOffset)
                     {
-                        iChunkSize = (int)(P_endOffset - p_startOffset);
+                        iChunkSize = (int)(p_endOffset - p_startOffset);
                     }
 
-                    P_File.ReadData(out bytMailData, (ulong)p_startOffset, (uint)iChunkSize);
+                    p_objFile.ReadData(out bytMailData, (ulong)p_startOffset, (uint)iChunkSize);
                     for (int iIndex = 0; iIndex < bytMailData.Length; iIndex++)
                     {
                         if (IsMessageIDMarkerFound(ref bytMailData, ref iIndex) || IsMIMEMarkerFound(ref bytMailData, ref iIndex))
@@ -1161,10 +1160,10 @@ namespace TORTEZA.MboxEngine
 			{
 				if ( objCFile.ReadData( out bytMailData,(ulong) p_objMailInfo.m_lStartMailOffset, (uint)p_objMailInfo.m_lSize ) )
 				{
-					using (FileStream bistreamEMLFile = new FileStream(p_strDstPath + strEMLFile,FileMode.OpenOrCreate))
+					using (FileStream objEMLFileStream = new FileStream(p_strDstPath + strEMLFile,FileMode.OpenOrCreate))
 					{
-						bistreamEMLFile.Write(bytMailData,0,bytMailData.Length);
-						bistreamEMLFile.Close();
+						objEMLFileStream.Write(bytMailData,0,bytMailData.Length);
+						objEMLFileStream.Close();
 					}
 					p_objMailInfo.m_strEmlPath = p_strDstPath + strEMLFile;
 				}
@@ -1980,24 +1979,24 @@ namespace TORTEZA.MboxEngine
 			}
 		}
 
-		private bool  SaveEML( CFile p_objCFile , string f_strEMLFileName , MboxMailInfo f_objMboxMailInfo )
+		private bool  SaveEML( CFile p_objCFile , string p_strEMLFileName , MboxMailInfo p_objMboxMailInfo )
 		{
 			byte [] bytData = null;
 			int iChunkSize = 1048576;
 			FileStream objOutFileStream = null;
-			long lChunkCounter = f_objMboxMailInfo.m_lStartMailOffset;
+			long lChunkCounter = p_objMboxMailInfo.m_lStartMailOffset;
 			long lConsumedChunk = 0;
 			
-			if ( p_objCFile == null || string.IsNullOrEmpty( f_strEMLFileName ) || f_objMboxMailInfo == null )
+			if ( p_objCFile == null || string.IsNullOrEmpty( p_strEMLFileName ) || p_objMboxMailInfo == null )
 			{
 				return false;
 			}
-			if ( f_objMboxMailInfo.m_lSize >= 5242880 )
+			if ( p_objMboxMailInfo.m_lSize >= 5242880 )
 			{
 				try
 				{
-					objOutFileStream = new FileStream( f_strEMLFileName , FileMode.Create ,FileAccess.ReadWrite,FileShare.Read);
-					while ( iChunkSize < f_objMboxMailInfo.m_lSize )
+					objOutFileStream = new FileStream( p_strEMLFileName , FileMode.Create ,FileAccess.ReadWrite,FileShare.Read);
+					while ( iChunkSize < p_objMboxMailInfo.m_lSize )
 					{
 						if ( p_objCFile.ReadData( out bytData , (ulong)lChunkCounter , 1048576 ) == true )
 						{
@@ -2008,9 +2007,9 @@ namespace TORTEZA.MboxEngine
 						}
 						iChunkSize = iChunkSize + 1048576;
 					}
-					if ( iChunkSize > f_objMboxMailInfo.m_lSize )
+					if ( iChunkSize > p_objMboxMailInfo.m_lSize )
 					{
-						iChunkSize = iChunkSize -(int)f_objMboxMailInfo.m_lSize;
+						iChunkSize = iChunkSize -(int)p_objMboxMailInfo.m_lSize;
 						if ( p_objCFile.ReadData( out bytData , (ulong)lChunkCounter , (uint)iChunkSize ) == true )
 						{
 							objOutFileStream.Write( bytData , 0 , 1048576);
@@ -2035,9 +2034,9 @@ namespace TORTEZA.MboxEngine
 			{
 				try
 				{
-					if ( p_objCFile.ReadData( out bytData , (ulong)f_objMboxMailInfo.m_lStartMailOffset , (uint)f_objMboxMailInfo.m_lSize ) == true )
+					if ( p_objCFile.ReadData( out bytData , (ulong)p_objMboxMailInfo.m_lStartMailOffset , (uint)p_objMboxMailInfo.m_lSize ) == true )
 					{
-						System.IO.File.WriteAllBytes( f_strEMLFileName , bytData );
+						System.IO.File.WriteAllBytes( p_strEMLFileName , bytData );
 					}	
 					else
 					{
@@ -2624,22 +2623,22 @@ namespace TORTEZA.MboxEngine
 						
 						if ( SaveEMLFile( ref strDestFilePath , ref objMailInfo ) == true )
 						{
-							MailManipulator obDotNetMailManipulator = new MailManipulator();
-							obDotNetMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
-							obDotNetMailManipulator.m_objMail = new Mail();
-							obDotNetMailManipulator.m_objMail.m_strEMLFilePath = objMailInfo.m_strEmlPath;
-							obDotNetMailManipulator.m_objMail.m_objMailID = objMailInfo.m_objMail_ID;
-							obDotNetMailManipulator.MailHeaderPropertiesMapping(objMailInfo.m_strEmlPath,this.m_objFolder.m_folderPath,this.m_objHelperClass.GetDestinationPath(),null);
-							obDotNetMailManipulator.m_objMail.m_objIPMClassType =  IPMClassType.IPM_NOTE;
+							MailManipulator objDotNetMailManipulator = new MailManipulator();
+							objDotNetMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
+							objDotNetMailManipulator.m_objMail = new Mail();
+							objDotNetMailManipulator.m_objMail.m_strEMLFilePath = objMailInfo.m_strEmlPath;
+							objDotNetMailManipulator.m_objMail.m_objMailID = objMailInfo.m_objMail_ID;
+							objDotNetMailManipulator.MailHeaderPropertiesMapping(objMailInfo.m_strEmlPath,this.m_objFolder.m_folderPath,this.m_objHelperClass.GetDestinationPath(),null);
+							objDotNetMailManipulator.m_objMail.m_objIPMClassType =  IPMClassType.IPM_NOTE;
 							this.m_uiSuccessMailCnt++;
 							if(this.eGetMail != null)
 							{
-								this.eGetMail( obDotNetMailManipulator.m_objMail );
+								this.eGetMail( objDotNetMailManipulator.m_objMail );
 							}
-							obDotNetMailManipulator.m_objMail.m_strEMLFilePath = null;
-							obDotNetMailManipulator.m_objMail.m_objMailID = null;
-							obDotNetMailManipulator.m_objMail=null;
-							obDotNetMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
+							objDotNetMailManipulator.m_objMail.m_strEMLFilePath = null;
+							objDotNetMailManipulator.m_objMail.m_objMailID = null;
+							objDotNetMailManipulator.m_objMail=null;
+							objDotNetMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
 						}
 					}
 					catch(Exception ae)
@@ -2744,12 +2743,12 @@ namespace TORTEZA.MboxEngine
 							{
 								if ( SaveEMLFile( ref strDestFilePath , ref objMailInfo ) == true )
 								{
-									MailManipulator obDotNetMailManipulator = new MailManipulator();
-									obDotNetMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
-									obDotNetMailManipulator.m_objMail = new Mail();
-									obDotNetMailManipulator.m_objMail.m_strEMLFilePath = objMailInfo.m_strEmlPath;
-									obDotNetMailManipulator.m_objMail.m_objMailID = objMailInfo.m_objMail_ID;
-									obDotNetMailManipulator.MailHeaderPropertiesMapping(objMailInfo.m_strEmlPath,this.m_objFolder.m_folderPath,this.m_objHelperClass.GetDestinationPath(), oAttachFilter);
+									MailManipulator objDotNetMailManipulator = new MailManipulator();
+									objDotNetMailManipulator.eGetAttachment += new AttachmentFound( m_objMailManipulator_eGetAttachment );
+									objDotNetMailManipulator.m_objMail = new Mail();
+									objDotNetMailManipulator.m_objMail.m_strEMLFilePath = objMailInfo.m_strEmlPath;
+									objDotNetMailManipulator.m_objMail.m_objMailID = objMailInfo.m_objMail_ID;
+									objDotNetMailManipulator.MailHeaderPropertiesMapping(objMailInfo.m_strEmlPath,this.m_objFolder.m_folderPath,this.m_objHelperClass.GetDestinationPath(), oAttachFilter);
 									SysReader2CommanMethods oSysReader2CommanMethods = null;
 									
 									if ( objCurThreadParam.m_oGetParams != null )
@@ -2762,10 +2761,10 @@ namespace TORTEZA.MboxEngine
 												{
 													oSysReader2CommanMethods = new SysReader2Helper.SysReader2CommanMethods();
 													bool bValidMail = true;
-													oSysReader2CommanMethods.applyFilter ( ref bValidMail , objCurThreadParam.m_oGetParams , obDotNetMailManipulator.m_objMail.m_strEMLFilePath , MailItemType.EnumDCMAILTYPE );
+													oSysReader2CommanMethods.applyFilter ( ref bValidMail , objCurThreadParam.m_oGetParams , objDotNetMailManipulator.m_objMail.m_strEMLFilePath , MailItemType.EnumDCMAILTYPE );
 													if ( bValidMail == false )
 													{
-														obDotNetMailManipulator.m_objMail = null;
+														objDotNetMailManipulator.m_objMail = null;
 													}
 												}
 											}
@@ -2781,23 +2780,23 @@ namespace TORTEZA.MboxEngine
 										}
 									}
 
-									if ( obDotNetMailManipulator.m_objMail != null )
+									if ( objDotNetMailManipulator.m_objMail != null )
 									{
-										obDotNetMailManipulator.m_objMail.m_objIPMClassType =  IPMClassType.IPM_NOTE;
+										objDotNetMailManipulator.m_objMail.m_objIPMClassType =  IPMClassType.IPM_NOTE;
 										this.m_uiSuccessMailCnt++;
 										if ( this.eGetMail != null )
 										{
-											this.eGetMail( obDotNetMailManipulator.m_objMail );
+											this.eGetMail( objDotNetMailManipulator.m_objMail );
 										}
 									}
-									obDotNetMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
-									if ( obDotNetMailManipulator.m_objMail != null )
+									objDotNetMailManipulator.eGetAttachment -= new AttachmentFound( m_objMailManipulator_eGetAttachment );
+									if ( objDotNetMailManipulator.m_objMail != null )
 									{
-										obDotNetMailManipulator.m_objMail.m_strEMLFilePath = null;
-										obDotNetMailManipulator.m_objMail.m_objMailID = null;
-										obDotNetMailManipulator.m_objMail = null;
+										objDotNetMailManipulator.m_objMail.m_strEMLFilePath = null;
+										objDotNetMailManipulator.m_objMail.m_objMailID = null;
+										objDotNetMailManipulator.m_objMail = null;
 									}
-									obDotNetMailManipulator = null;
+									objDotNetMailManipulator = null;
 									oSysReader2CommanMethods = null;
 								}
 							}
@@ -3111,13 +3110,13 @@ namespace TORTEZA.MboxEngine
 			return true;
 		}
 
-		public bool QuickScan( ScanParams P_objScanParams )
+		public bool QuickScan( ScanParams p_objScanParams )
 		{
 			try
 			{
 				this.ScannedFolderList = new Dictionary<string,FolderObject>();
 				this.m_objQOptimizationEvent = new System.Threading.ManualResetEvent(false);
-				if( P_objScanParams.m_bMaintainFolderHiearchy == true || File.Exists(this.m_strSrcFilePath) == true )
+				if( p_objScanParams.m_bMaintainFolderHiearchy == true || File.Exists(this.m_strSrcFilePath) == true )
 				{
 					if(RaiseMailBoxFoundEvent() == false)
 					{
@@ -3136,7 +3135,7 @@ namespace TORTEZA.MboxEngine
 				//to check for invalid source path and validate all folders for the valid file and update the file list
 				if ( string.IsNullOrEmpty(this.m_strSrcFilePath ) == false && File.Exists(this.m_strSrcFilePath) == false && Directory.Exists(m_strSrcFilePath) == true && IsValidFolder(m_strSrcFilePath) == true && this.LstFiles != null && this.LstFiles.Count > 0)
 				{
-					if ( P_objScanParams.m_bMaintainFolderHiearchy == true )
+					if ( p_objScanParams.m_bMaintainFolderHiearchy == true )
 					{
 						if ( IterateFolder( m_strSrcFilePath , m_objMailbox.m_objMailboxID.m_strMailboxID ) == false )
 						{
