@@ -48,6 +48,7 @@ namespace Tests
             string strFolder = TestData.NewFolder();
             string strMbox = TestData.WriteMbox(strFolder, "inbox.mbox", 3);
             MailAnalyser objReader = NewReader(strMbox, strFolder);
+            File.Open(strMbox, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
             Assert.True(objReader.Scan(Params(ScanType.DEEP_SCAN)));
 
@@ -101,7 +102,7 @@ namespace Tests
         {
             string strFolder = TestData.NewFolder();
             string strMbox = TestData.WriteMbox(strFolder, "inbox.mbox", 2);
-            TestData.WriteMbox(Directory.CreateDirectory(Path.Combine(strFolder, "sub")).FullName, "other.mbox", 2);
+            string strOther = TestData.WriteMbox(Directory.CreateDirectory(Path.Combine(strFolder, "sub")).FullName, "other.mbox", 2);
 
             Assert.True(NewReader(strMbox, strFolder).Scan(Params(ScanType.QUICK_SCAN)));
             Assert.Equal("Mails", Assert.Single(m_objFolders).m_strFolderName);
@@ -109,6 +110,7 @@ namespace Tests
             ScanParams objParams = Params(ScanType.QUICK_SCAN);
             objParams.m_bMaintainFolderHiearchy = true;
             Assert.True(NewReader(strFolder, TestData.NewFolder()).Scan(objParams));
+            File.Open(strOther, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]

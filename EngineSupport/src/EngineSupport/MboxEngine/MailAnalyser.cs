@@ -308,6 +308,7 @@ namespace TORTEZA.MboxEngine
 					FileStream objFileStream = new FileStream(p_strSourceFile,FileMode.Open,FileAccess.Read);
 					BinaryReader objBinaryReader = new BinaryReader( objFileStream );
 					byte[] bytMailData = objBinaryReader.ReadBytes( 15 );
+					objBinaryReader.Close();
 					int iIndex = 0;
 					bIsValidFile = IsMBOXMarkerFound( ref bytMailData , ref iIndex );
 				}
@@ -504,6 +505,7 @@ namespace TORTEZA.MboxEngine
 								FileStream objFileStream = new FileStream( strFile, FileMode.Open, FileAccess.Read );
 								BinaryReader objBinaryReader = new BinaryReader( objFileStream );
 								byte[] bytMailData = objBinaryReader.ReadBytes( 15 );
+								objBinaryReader.Close();
 								int iIndex = 0;
 								bFileAdded = IsMBOXMarkerFound( ref bytMailData , ref iIndex );
 								if( bFileAdded == true )
@@ -1151,6 +1153,7 @@ namespace TORTEZA.MboxEngine
 			string strEMLFile = m_objHelperClass.GetNameFromSourceFilePath(ref p_objMailInfo.m_strEmlPath);
 			if(string.IsNullOrEmpty(strEMLFile))
 			{
+				objCFile.Dispose();
 				return false;
 			}
 
@@ -1176,6 +1179,7 @@ namespace TORTEZA.MboxEngine
 			catch (Exception ae)
 			{
 				m_objHelperClass.m_objLogFile.Error(ae.Message + "\n" + ae.StackTrace);
+				return false;
 			}
 			finally
 			{
@@ -3156,7 +3160,7 @@ namespace TORTEZA.MboxEngine
 			{
 				this.m_objHelperClass.m_objLogFile.Error(ex.Message + "\n" + ex.StackTrace);
 			}
-			return true;
+			return false;
 		}
 		
 		private void ResetMailList()
