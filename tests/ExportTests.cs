@@ -136,8 +136,10 @@ namespace Tests
                 Ui.CloseFileList();
                 Ui.Drop(objMainUI, new Point(400, 300), strFirst, strSecond);
 
+                DestinationForm objDestination = null;
                 Ui.When<DestinationForm>(f =>
                 {
+                    objDestination = f;
                     Ui.Find<TextBox>(f, "txtPath").Text = m_strDestination;
                     Ui.Find<Button>(f, "btnOK").PerformClick();
                     return true;
@@ -167,6 +169,7 @@ namespace Tests
                 Assert.Equal(new[] { "a.mbox:0:failed", "b.mbox:0:failed" }, objRows);
                 Assert.Empty(Directory.GetFiles(m_strDestination));
                 Assert.Equal("", Ui.Find<Label>(objMainUI, "count_status_label").Text);
+                Assert.True(objDestination.IsDisposed);
             }
             finally
             {
@@ -281,8 +284,8 @@ namespace Tests
         [Fact]
         public void SaveReportWritesEachFileCountsAndStatus()
         {
-            string strFirst = TestData.WriteMbox(m_strFolder, "a.mbox", 1);
-            string strSecond = TestData.WriteMbox(m_strFolder, "b.mbox", 1);
+            string strFirst = TestData.WriteMbox(m_strFolder, "a\"1\".mbox", 1);
+            string strSecond = TestData.WriteMbox(m_strFolder, "b,\"2\".mbox", 1);
             ExportProgress objExport = NewExport(new List<string> { strFirst, strSecond }, m_strDestination, false);
             Thread objWorker = OnWorker(() =>
             {
@@ -300,7 +303,7 @@ namespace Tests
             Ui.Click(objExport.savereportbtn);
 
             Assert.Equal("Report Saved Successfully.", objMessage());
-            Assert.Equal(new[] { "Source File Name, Success Count, Fail Count, Size (KB), Status", "a.mbox,10,0,1,Completed,", "b.mbox,0,0,1,Failed," }, File.ReadAllLines(strReport));
+            Assert.Equal(new[] { "Source File Name, Success Count, Fail Count, Size (KB), Status", "\"a\"\"1\"\".mbox\",10,0,1,Completed,", "\"b,\"\"2\"\".mbox\",0,0,1,Failed," }, File.ReadAllLines(strReport));
             CloseWithoutAsking(objExport);
         }
 

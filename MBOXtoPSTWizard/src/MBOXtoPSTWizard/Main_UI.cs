@@ -242,6 +242,7 @@ namespace RalteVik
             {
                 LoadingFilesDetails(fileDialog.FileNames);
             }
+            fileDialog.Dispose();
         }
 
         private void Select_Files_Dropdown_box_Clicked_panel_files_Click(object sender, EventArgs e)
@@ -277,6 +278,7 @@ namespace RalteVik
                     }
 
                     destinationForm.ShowDialog();
+                    destinationForm.Dispose();
                     if (destinationForm != null)
                     {
                         if (destinationForm.PASS && !string.IsNullOrEmpty(destinationForm.Destination_Path))
@@ -385,8 +387,8 @@ namespace RalteVik
             try
             {
                 eventProcessDialogShown.WaitOne();
-                process.StartExporting();
                 eventProcessDialogShown.Reset();
+                process.StartExporting();
             }
             catch (Exception ex)
             {
@@ -475,6 +477,7 @@ namespace RalteVik
                 string[] path = new string[] { fbd.SelectedPath };
                 LoadingFilesDetails(path);
             }
+            fbd.Dispose();
         }
 
         private void Main_UI_DragDrop(object sender, DragEventArgs e)
@@ -525,8 +528,8 @@ namespace RalteVik
                        m_list_of_files = new List<string>();
                     }
                     files = p_files;
+                    LoadProcessingImage();
                 }
-                LoadProcessingImage();
             }
             catch (Exception ex)
             {
@@ -654,11 +657,10 @@ namespace RalteVik
                     {
                         if (!m_list_of_files.Contains(s) && CheckForFileExtensionAccordingtoReader(Reader, s))
                         {
-                            if (show_files)
+                            if (!show_files || m_update_prompt.ShowDataonGrid(s))
                             {
-                                m_update_prompt.ShowDataonGrid(s);
+                                m_list_of_files.Add(s);
                             }
-                            m_list_of_files.Add(s);
                         }
                        
                     }

@@ -216,8 +216,6 @@ namespace RalteVik
 
                     TORTEZA.ReaderManager.ReaderManager readerMgrObj = new TORTEZA.ReaderManager.ReaderManager();
                     m_IReaderObj = (IReader2)readerMgrObj.GetReader(readerDllName, readerClassName, objAttributes);
-
-                    RegisterCntrlEvents(m_IReaderObj);
                     #endregion
 
                     if (m_IReaderObj == null)
@@ -234,7 +232,9 @@ namespace RalteVik
                             continue;
                         }
                     }
-                    else if (m_isMergePST == true)
+
+                    RegisterCntrlEvents(m_IReaderObj);
+                    if (m_isMergePST == true)
                     {
                         if (FILE_CREATED == false)   //Create writer Object
                         {
@@ -262,6 +262,7 @@ namespace RalteVik
 
                     if (m_IWriterObj != null)
                     {
+                        m_IWriterObj.OnExportDriveFull -= new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                         m_IWriterObj.OnExportDriveFull += new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                     }
 
@@ -292,7 +293,7 @@ namespace RalteVik
                         return false;
                     }
 
-                    float percentage = CalculatePercentage(counter + 1, counter);
+                    float percentage = CalculatePercentage(counter + 1, counter + 1);
                     updateProgressbar(percentage);
 
                     ReleaseReaderResources();
@@ -1751,6 +1752,17 @@ namespace RalteVik
             {
                 m_LogObj.LogError(CLASS_NAME, "savereportbtn_Click", ex);
             }
+            finally
+            {
+                if (objSW != null)
+                {
+                    objSW.Dispose();
+                }
+                if (objFS != null)
+                {
+                    objFS.Dispose();
+                }
+            }
         }
 
         private void GiveDemoLimitationCountInfo()
@@ -1847,11 +1859,11 @@ namespace RalteVik
             if (text.Contains("\"") && text.Contains(","))
             {
                 text = text.Replace("\"", "\"\"");
-                text = "\" " + text + " \" ";
+                text = "\"" + text + "\"";
             }
             else if (text.Contains("\""))
             {
-                text = text.Replace("\"", "\"\"");
+                text = "\"" + text.Replace("\"", "\"\"") + "\"";
             }
             else if (text.Contains(","))
             {
