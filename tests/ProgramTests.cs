@@ -107,8 +107,7 @@ namespace Tests
             string strFirst = TestData.WriteMbox(m_strFolder, "a.mbox", 1);
             Ui.Drop(m_objMainUI, new Point(400, 100), strFirst);
             Assert.Empty(Files());
-            Point objScreen = m_objMainUI.PointToScreen(new Point(400, 300));
-            Ui.Call(m_objMainUI, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.Text, "text"), 0, objScreen.X, objScreen.Y, DragDropEffects.All, DragDropEffects.Move));
+            Ui.Drop(m_objMainUI, new Point(400, 300), new DataObject(DataFormats.Text, "text"));
             Assert.Empty(Files());
 
             Ui.CloseFileList();

@@ -116,8 +116,13 @@ namespace Tests
         /// </summary>
         internal static void Drop(Main_UI p_objMainUI, Point p_objPoint, params string[] p_strPaths)
         {
+            Drop(p_objMainUI, p_objPoint, new DataObject(DataFormats.FileDrop, p_strPaths));
+        }
+
+        internal static void Drop(Main_UI p_objMainUI, Point p_objPoint, DataObject p_objData)
+        {
             Point objScreen = p_objMainUI.PointToScreen(p_objPoint);
-            Call(p_objMainUI, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, p_strPaths), 0, objScreen.X, objScreen.Y, DragDropEffects.All, DragDropEffects.Move));
+            Call(p_objMainUI, "OnDragDrop", new DragEventArgs(p_objData, 0, objScreen.X, objScreen.Y, DragDropEffects.All, DragDropEffects.Move));
         }
 
         internal static T Find<T>(Control p_objParent, string p_strName) where T : Control

@@ -1856,14 +1856,10 @@ namespace RalteVik
             text = Regex.Replace(text, @"\s+", " ");
             text = Regex.Replace(text, @"\n+", " ");
 
-            if (text.Contains("\"") && text.Contains(","))
+            if (text.Contains("\""))
             {
                 text = text.Replace("\"", "\"\"");
                 text = "\"" + text + "\"";
-            }
-            else if (text.Contains("\""))
-            {
-                text = "\"" + text.Replace("\"", "\"\"") + "\"";
             }
             else if (text.Contains(","))
             {
